@@ -1,0 +1,104 @@
+using System;
+using QuareMex.Common;
+using QuareMex.Component;
+using QuareMex.Support;
+using Microsoft.Xna.Framework;
+
+namespace Atom.Models.Weapons
+{
+    public class Bomb : BaseUpdateableDrawable, IDisposable
+    {
+        Vector2 Position;
+        int Millisecond;
+        float RadiousBomb;
+        InfoTexture itexBomb;
+
+        #region Timer
+        QuareMex.Common.Timer Timer;
+        #endregion
+
+        float realRadious;
+
+        public Bomb(TypeBomb typeBomb, Vector2 position)
+        {
+            this.Position = position;
+
+            this.itexBomb = new InfoTexture("TEX\\player\\bomb");
+
+            #region Timer Define
+            if (typeBomb == TypeBomb.Big)
+            {
+                Millisecond = 600;
+                RadiousBomb = 90;
+            }
+            else if (typeBomb == TypeBomb.Small)
+            {
+                Millisecond = 500;
+                RadiousBomb = 60;
+            }
+
+            Timer = new QuareMex.Common.Timer(0, 0, Millisecond);
+            #endregion
+        }
+
+        public bool IsDisposed
+        {
+            get;
+            private set;
+        }
+
+        public bool CheckEnemy(Vector2 positionEnemy)
+        {
+            if (this.IsDisposed)
+                return false;
+
+            if (Vector2.Distance(Position, positionEnemy) <= realRadious / 2)
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+        public override void Update(GameTime gameTime)
+        {
+            if (IsDisposed)
+                return;
+
+            Timer.Update(gameTime);
+            if (Timer.IsZero())
+            {
+                this.Dispose();
+
+                return;                
+            }
+
+            realRadious = Timer.GetUnity() * RadiousBomb * 2;
+
+            base.Update(gameTime);
+        }
+
+        public override void Draw(GameTime gameTime)
+        {
+            if (IsDisposed)
+                return;
+
+            Color colr = itexBomb.Color;
+            colr *= Timer.GetUnityReverse();
+
+            itexBomb.Draw(gameTime, Position, colr, 0, realRadious, realRadious, 0);
+            itexBomb.Draw(gameTime, Position, colr, 0, realRadious - 5, realRadious - 5, 0);
+        }
+
+        public void Dispose()
+        {
+            this.IsDisposed = true;
+
+            if (Timer != null)
+            {
+                Timer.Dispose();
+                Timer = null;
+            }
+        }
+    }
+}

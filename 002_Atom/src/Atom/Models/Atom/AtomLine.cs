@@ -1,0 +1,162 @@
+using System;
+using FarseerPhysics.Dynamics;
+using Atom.Common;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using QuareMex.Common;
+using QuareMex.Component;
+using QuareMex.Model;
+using QuareMex.PixelShader.Effects;
+using QuareMex.Support;
+
+namespace Atom.Models.Atom
+{
+    [Obsolete]
+    public class AtomLine : ModelBaseNoPhysics
+    {
+        private bool canBeActiveColorToWhite;
+        private bool canBeActiveColorToTransparent;
+        private CustomCycleNew colorToWhite;
+        private CustomCycleNew colorToTransparent;
+        public bool Bordo;
+
+        public static Texture2D texDynamic;
+
+        public Electric Electric {
+            get;
+            private set;
+        }
+
+        public InfoTexture[] InfoTexE;
+
+        public AtomLine(Vector2 pos, float w, float h) : base(pos, w, h)
+        {
+            if (texDynamic == null)
+            {
+                texDynamic = Utility.CreateRectangle(new Color(200, 200, 200, 255), 16, 16);
+            }
+            this.InfoTex = new InfoTexture(null, texDynamic, null, w, h, new Vector2?(pos));
+            Vector4 finalColor = new Vector4(255f, 255f, 255f, 255f);
+            this.colorToWhite = new CustomCycleNew(false, new Vector4(0f, 0f, 0f, 0f), finalColor, null, 1000, 0, 0);
+            this.colorToTransparent = new CustomCycleNew(false, finalColor, new Vector4(0f, 0f, 0f, 0f), null, 1000, 0, 0);
+            this.InfoTexE = new InfoTexture[4];
+            int l = 4;
+            for (int num = 0; num < l; num++)
+            {
+                if (w > h)
+                {
+                    Vector2 pos2 = default(Vector2);
+                    pos2.X = pos.X - w / 2f + (w / (float)l * (float)(num + 1) - w / (float)l / 2f);
+                    pos2.Y = pos.Y;
+                    this.InfoTexE[num] = new InfoTexture(null, texDynamic, null, w / (float)l, 20f, new Vector2?(pos2));
+                }
+                else
+                {
+                    Vector2 pos3 = default(Vector2);
+                    pos3.X = pos.X;
+                    pos3.Y = pos.Y - h / 2f + (h / (float)l * (float)(num + 1) - h / (float)l / 2f);
+                    this.InfoTexE[num] = new InfoTexture(null, texDynamic, null, h / (float)l, 20f, new Vector2?(pos3));
+                    this.InfoTexE[num].InizializeGradoRealeDiRotazione(90f);
+                }
+            }
+        }
+        public void StartElettric(Electric electric)
+        {
+            this.Electric = electric;
+            this.canBeActiveColorToTransparent = true;
+            this.canBeActiveColorToWhite = true;
+        }
+        public bool IsStartingElettric()
+        {
+            if (this.Electric != null && this.Electric.IsActived())
+            {
+                return true;
+            }
+            return false;
+        }
+        public bool IsRunningElettric()
+        {
+            if (this.IsStartingElettric() && this.Electric.GetFirst().IsStepCompleted())
+            {
+                return true;
+            }
+            return false;
+        }
+        public bool IsEndingElettric()
+        {
+            if (this.IsStartingElettric() && this.Electric.GetSecond().IsStepReverseCompleted())
+            {
+                return true;
+            }
+            return false;
+        }
+        private bool IsStartColorToTransparent()
+        {
+            if (this.IsStartingElettric() && this.canBeActiveColorToTransparent)
+            {
+                this.canBeActiveColorToTransparent = false;
+                return true;
+            }
+            return false;
+        }
+        private bool IsStartColorToWhite()
+        {
+            if (this.IsEndingElettric() && this.canBeActiveColorToWhite)
+            {
+                this.canBeActiveColorToWhite = false;
+                return true;
+            }
+            return false;
+        }
+
+        public override void Update(GameTime gameTime)
+        {
+            if (this.IsStartColorToTransparent())
+            {
+                this.colorToTransparent.ReActive();
+            }
+            if (this.colorToTransparent.IsActived.Value)
+            {
+                this.colorToTransparent.Update(gameTime);
+            }
+            if (this.IsStartColorToWhite())
+            {
+                this.colorToWhite.ReActive();
+            }
+            if (this.colorToWhite.IsActived.Value)
+            {
+                this.colorToWhite.Update(gameTime);
+            }
+            base.Update(gameTime);
+        }
+
+        public void DrawLineNormal(GameTime gameTime)
+        {
+            if (this.colorToTransparent.IsActived.Value)
+            {
+                this.InfoTex.Color.R = (byte)this.colorToTransparent.CurrentFinalValue.X;
+                this.InfoTex.Color.G = (byte)this.colorToTransparent.CurrentFinalValue.Y;
+                this.InfoTex.Color.B = (byte)this.colorToTransparent.CurrentFinalValue.Z;
+                this.InfoTex.Color.A = (byte)this.colorToTransparent.CurrentFinalValue.W;
+            }
+            else if (this.colorToWhite.IsActived.Value)
+            {
+                this.InfoTex.Color.R = (byte)this.colorToWhite.CurrentFinalValue.X;
+                this.InfoTex.Color.G = (byte)this.colorToWhite.CurrentFinalValue.Y;
+                this.InfoTex.Color.B = (byte)this.colorToWhite.CurrentFinalValue.Z;
+                this.InfoTex.Color.A = (byte)this.colorToWhite.CurrentFinalValue.W;
+            }
+            this.InfoTex.Draw(gameTime);
+        }
+
+        public void DrawLineElectric(GameTime gameTime)
+        {
+            for (int num = 0; num < this.InfoTexE.Length; num++)
+            {
+                GameManager2D.Instance.BeginSpriteBatchWorld(this.Electric.GetEffect());
+                this.InfoTexE[num].Draw(gameTime);
+                GameManager2D.Instance.EndSpriteBatch();
+            }
+        }
+    }
+}

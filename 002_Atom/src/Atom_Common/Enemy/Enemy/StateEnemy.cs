@@ -1,0 +1,10 @@
+namespace Atom.Enemies.Enemy
+{
+    public enum StateEnemy
+    {
+        TransactionForVisible,
+        Visible,
+        TransactionForHide,
+        Hide
+    }
+}

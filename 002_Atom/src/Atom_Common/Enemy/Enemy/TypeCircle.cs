@@ -1,0 +1,9 @@
+namespace Atom.Enemies.Enemy
+{
+    public enum TypeCircle
+    {
+        Normal,
+        Mom,
+        Explosive
+    }
+}

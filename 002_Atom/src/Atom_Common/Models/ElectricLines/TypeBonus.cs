@@ -1,0 +1,9 @@
+namespace Atom.Models.ElectricLines
+{
+    public enum TypeBonus
+    {
+        PowerUp,
+        Explosion,
+        Bomb
+    }
+}

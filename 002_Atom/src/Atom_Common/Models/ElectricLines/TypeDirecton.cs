@@ -1,0 +1,10 @@
+namespace Atom.Models.ElectricLines
+{
+    public enum TypeDirection
+    {
+        FowardY,
+        BackY,
+        FowardX,
+        BackX
+    }
+}

@@ -1,0 +1,8 @@
+namespace Atom.Models.ElectricLines
+{
+    public enum TypeLine
+    {
+        Enemy,
+        Bonus
+    }
+}

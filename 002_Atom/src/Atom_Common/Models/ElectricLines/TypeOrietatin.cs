@@ -1,0 +1,8 @@
+namespace Atom.Models.ElectricLines
+{
+    /// <summary>
+    /// Rappresenta la direzione dell'elettricità 
+    /// puo andare anche in diagonale
+    /// </summary>
+    public enum TypeOrietatin { Casual, Vertical, Horizontal }
+}

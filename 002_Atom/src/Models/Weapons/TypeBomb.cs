@@ -1,0 +1,8 @@
+namespace Atom.Models.Weapons
+{
+    public enum TypeBomb
+    {
+        Normal,
+        Small
+    }
+}

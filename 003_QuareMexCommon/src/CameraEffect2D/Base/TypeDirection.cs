@@ -1,0 +1,8 @@
+namespace QuareMex.Camera2D
+{
+    public enum TypeDirection
+    {
+        Automatic,
+        Manual
+    }
+}

@@ -1,0 +1,23 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using QuareMex.Common;
+using QuareMex.Config;
+using FarseerPhysics.Dynamics;
+using FarseerPhysics.Factories;
+using System.Xml.Serialization;
+using DebugViewXNA;
+using FarseerPhysics.Collision;
+using Microsoft.Xna.Framework.Input.Touch;
+using QuareMex.Component;
+
+namespace QuareMex.Camera2D
+{
+    public class Camera2D
+    {
+        protected float _zoom;
+        protected float _rotationZ;
+
+        public float Zoom { get { return _zoom; } set { _zoom = value; if (_zoom < 0.1f) { _zoom = 0.1f; } } }
+        public float RotationZ { get { return _rotationZ; } set { _rotationZ = value; } }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using QuareMex.Common;
+using QuareMex.Config;
+using FarseerPhysics.Dynamics;
+using FarseerPhysics.Factories;
+using System.Xml.Serialization;
+using DebugViewXNA;
+using QuareMex.Component;
+using QuareMex.Camera2D;
+
+namespace QuareMex.Model
+{
+    [Obsolete]
+    public partial class ModelBaseCircle : ModelBase
+    {                        
+        public float Radious;
+        
+        public ModelBaseCircle(Vector2 position, String textureName, float radious, float density)
+            : this(position, textureName, radious, density, false, true)
+        { }        
+    }
+}

@@ -1,0 +1,14 @@
+using Microsoft.Xna.Framework;
+
+namespace QuareMex.Component
+{
+    public partial struct RectangleCustom
+    {
+        public Rectangle ConvertToRectangle()
+        {
+            return ConvertToRectangle(false);
+        }
+
+
+    }
+}

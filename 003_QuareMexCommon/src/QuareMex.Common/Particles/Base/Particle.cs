@@ -1,0 +1,68 @@
+using Microsoft.Xna.Framework;
+
+namespace QuareMex.Particles.Base
+{
+    #region Particle
+    public partial class Particle
+    {
+        #region Membri
+        public Color Color;
+        public object Tag;
+        float lifetime; //il tempo di vita di una particella
+        float timeSinceStart; //il tempo che trascorre tra la nascita della particella , e il momento adesso
+        float scale;//la scala della particella
+        float rotation; //la rotazione della particella
+        float rotationSpeed; //la velocità di rotazione della particella
+        #endregion
+
+        #region Proprietà
+        public float Lifetime
+        {
+            get { return lifetime; }
+            set { lifetime = value; }
+        }
+        public float TimeSinceStart
+        {
+            get { return timeSinceStart; }
+            set { timeSinceStart = value; }
+        }
+        public float Scale
+        {
+            get { return scale; }
+            set { scale = value; }
+        }
+        public float Rotation
+        {
+            get { return rotation; }
+            set { rotation = value; }
+        }
+        public float RotationSpeed
+        {
+            get { return rotationSpeed; }
+            set { rotationSpeed = value; }
+        }
+        //indica se la particella è attiva
+        public bool Active
+        {
+            get { return TimeSinceStart < Lifetime; }
+        }
+        #endregion
+
+        #region Metodi
+        public void Update(float dt)
+        {
+            //aggiorna velocità , direzione e velocità di rotazione
+            Velocity += Acceleration * dt;
+            Position += Velocity * dt;
+            Rotation += RotationSpeed * dt;
+            //aggiorna il tempo trascorso
+            TimeSinceStart += dt;
+        }
+        #endregion
+
+    }
+    public class Class1
+    {
+    }
+    #endregion
+}

@@ -1,0 +1,11 @@
+using QuareMex.PixelShader.Base;
+
+namespace QuareMex.PixelShader.Effects
+{
+    public class Distorsione2 : PixelShaderBaseNew<InstanceBase>
+    {
+        protected override void InizializeEffect()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace QuareMex.StateManager
+{
+    #region EventArgsStateGame
+    public class EventArgsStateGame : System.EventArgs
+    {
+        #region Membri
+        public int IndexNextStateGame;
+        public object Tag;
+        #endregion
+    }
+    #endregion
+}

@@ -1,0 +1,33 @@
+using System;
+
+namespace QuareMex.Support
+{
+    #region StateGame
+    //lo stato della licenza del gioco
+    public enum StateGame
+    {
+        Trial,
+        Paid,
+        Free
+    }
+    #endregion
+
+    #region TypeSprite
+    public enum TypeSprite
+    {
+        HD,
+        MD,
+        SD
+    }
+    #endregion
+
+    #region TypeView
+    [Obsolete]
+    public enum TypeView
+    {
+        DebugView,
+        View,
+        DebugViewAndView
+    }
+    #endregion
+}

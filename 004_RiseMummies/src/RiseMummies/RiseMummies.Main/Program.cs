@@ -1,0 +1,20 @@
+using QuareMex.ExceptionManager;
+using RiseMummies.Main;
+
+namespace RiseMummies.Main
+{
+#if WINDOWS || XBOX
+	static class Program
+	{
+		/// <summary>
+		/// Punto di ingresso principale per l'applicazione.
+		/// </summary>
+		static void Main(string[] args)
+		{
+            //questa è la classe che ho obbligatoriamente lasciato chiamare dal progetto QuareMexLibray
+            ExceptionGameRun<Game1> eGame = new ExceptionGameRun<Game1>();
+            eGame.Run();
+        }
+	}
+#endif
+}
