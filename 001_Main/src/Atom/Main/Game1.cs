@@ -16,7 +16,6 @@ using Atom.Particle;
 using QuareMex.Sounds;
 using QuareMex.StateManager;
 using Atom.Common;
-using Atom.Effects;
 using QuareMex;
 using Atom.Components;
 

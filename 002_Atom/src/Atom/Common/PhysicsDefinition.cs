@@ -1,12 +1,10 @@
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Dynamics.Contacts;
 using FarseerPhysics.Common;
-using QuareMex.ServiceManager;
+using static QuareMex.ServiceManager;
 using Microsoft.Xna.Framework;
-using Atom.Effects;
 using Atom.Enemies.Enemy;
 using Atom.Models;
-using Atom.Models.Atom;
 using Atom.Models.ElectricLines;
 using Atom.Models.Weapons;
 using QuareMex.Physics2dDefinition;

@@ -11,7 +11,8 @@ namespace QuareMex.Threading
         Afinal,
         Bfinal,
         Cfinal,
-        Dfinal
+        Dfinal,
+        Level
     }
     public delegate void ThreadCode(GameTime gameTime);
 }

@@ -1,14 +1,14 @@
 using Microsoft.Xna.Framework;
+using QuareMex.Common;
 
 namespace QuareMex.Component
 {
     public partial struct RectangleCustom
     {
-        public Rectangle ConvertToRectangle()
+        public Rectangle ConvertToRectangleScreen()
         {
-            return ConvertToRectangle(false);
+            var posConvert = Position.GetPosition();
+            return new Rectangle(posConvert.X.ConvertToInt32(), posConvert.Y.ConvertToInt32(), Utility.ToScreenMeasure(this.Width), Utility.ToScreenMeasure(this.Height));
         }
-
-
     }
 }

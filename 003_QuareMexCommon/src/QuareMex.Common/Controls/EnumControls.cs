@@ -21,7 +21,8 @@ namespace QuareMex.Controls
     {
         Vertical,
         Horizontal,
-        Both
+        Both,
+        VerticaleNext
     }
     #endregion
 }

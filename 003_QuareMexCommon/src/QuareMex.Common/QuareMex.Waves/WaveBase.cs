@@ -44,6 +44,64 @@ namespace QuareMex.Waves
         public bool CanReleaseObj;
         public bool CanReleaseStartObj;
         public int StartObjRelease;
+        public Wave(int obj)
+        {
+            Obj = obj;
+            ListDef = new List<DefinitionObjPerc>();
+            ListDefStartWave = new List<Type>();
+            ResetWave();
+        }
+        public void AddDefinitionObj(Type type)
+        {
+            ListDef.Add(new DefinitionObjPerc(type));
+        }
+        public void AddDefinitionObj(Type type, int maxNumber)
+        {
+            ListDef.Add(new DefinitionObjPerc(type, maxNumber));
+        }
+        public void AddDefinitionObj(Type type, float percFrom, float percTo)
+        {
+            ListDef.Add(new DefinitionObjPerc(type, percFrom, percTo));
+        }
+        public void AddDefinitionObj(Type type, float percFrom, float percTo, int maxNumber)
+        {
+            ListDef.Add(new DefinitionObjPerc(type, percFrom, percTo, maxNumber));
+        }
+        public void AddDefinitionNullObj(float percFrom, float percTo)
+        {
+            ListDef.Add(new DefinitionObjPerc(typeof(ObjectNull), percFrom, percTo));
+        }
+        public void AddStartWaveObject(Type type)
+        {
+            ListDefStartWave.Add(type);
+        }
+        /// <summary>
+        /// Divide 1-100 in parti uguali tra le definizioni che non hanno percentuali proprie (1-100).
+        /// </summary>
+        public void ArrangeObjPercentuali()
+        {
+            List<int> free = new List<int>();
+            for (int i = 0; i < ListDef.Count; i++)
+                if (ListDef[i].PercFrom == 1 && ListDef[i].PercTo == 100)
+                    free.Add(i);
+            for (int n = 0; n < free.Count; n++)
+            {
+                DefinitionObjPerc def = ListDef[free[n]];
+                def.PercFrom = n * 100 / free.Count + 1;
+                def.PercTo = (n + 1) * 100 / free.Count;
+                ListDef[free[n]] = def;
+            }
+        }
+        /// <summary>
+        /// La definizione sorteggiata: quella la cui percentuale contiene un numero da 1 a 100, o null.
+        /// </summary>
+        public DefinitionObjPerc? GetRandomDefinition(int perc)
+        {
+            for (int i = 0; i < ListDef.Count; i++)
+                if (ListDef[i].PercFrom <= perc && perc <= ListDef[i].PercTo)
+                    return ListDef[i];
+            return null;
+        }
         public void AddDefinitionNullObj()
         {
             AddDefinitionNullObj(0, 0);

@@ -6,6 +6,7 @@ namespace QuareMex.StateManager
         #region Membri
         public int IndexNextStateGame;
         public object Tag;
+        public StateGameTypeAction TypeAction;
         #endregion
     }
     #endregion

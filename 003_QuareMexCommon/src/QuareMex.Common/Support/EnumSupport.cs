@@ -8,7 +8,8 @@ namespace QuareMex.Support
     {
         Trial,
         Paid,
-        Free
+        Free,
+        GAME
     }
     #endregion
 
@@ -17,7 +18,8 @@ namespace QuareMex.Support
     {
         HD,
         MD,
-        SD
+        SD,
+        FIRST_PARTY
     }
     #endregion
 

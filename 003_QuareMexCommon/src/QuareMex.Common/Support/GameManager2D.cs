@@ -3,6 +3,13 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using FarseerPhysics.DebugViews;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using QuareMex.Input.GamePad;
+using QuareMex.Particles.Base;
+using QuareMex.PixelShader.Base;
+using QuareMex.Sounds;
+using QuareMex.Threading;
 
 namespace QuareMex.Support
 {
@@ -13,6 +20,9 @@ namespace QuareMex.Support
         object lockTimer=new object();
         bool _pausa;
         bool _gameOver;
+        static GameManager2D _instance;
+        DebugViewXNA _debugView;
+        readonly System.Collections.Generic.List<string> listInfoDebug = new System.Collections.Generic.List<string>();
         #endregion
 
         #region Costruttori
@@ -20,9 +30,52 @@ namespace QuareMex.Support
             : this(game, gdm, cm, stateGame, gravityWorld, typeSprite, gamepadComponent, false, true, false, false, rootsContents)
         {
         }
+
+        /// <summary>
+        /// Il gestore del gioco: SpriteBatch, fisica, camera, caricamento in thread e pad.
+        /// </summary>
+        /// <param name="gamerServicesComponent">Il GamerServicesComponent di XNA: il sostituto di GamerServices non ne ha bisogno.</param>
+        public GameManager2D(Game game, GraphicsDeviceManager gdm, ContentManager cm, StateGame stateGame, Vector2 gravityWorld, TypeSprite typeSprite, bool gamepadComponent, bool gamerServicesComponent, bool threadManagerForLoading, bool infoDebugPhysics, bool infoDebug, params string[] rootsContents)
+        {
+            Game = game;
+            GraphicsDeviceManager = gdm;
+            Content = cm;
+            TypeSprite = typeSprite;
+            InfoDebugPhysics = infoDebugPhysics;
+            InfoDebug = infoDebug;
+            BaseScreenHeightInWorldCoordinates = 72f;
+
+            SpriteBatch = new SpriteBatch(gdm.GraphicsDevice);
+            PhysicsManager = new PhysicsManager(gravityWorld);
+            Camera = new Camera2D.Camera2D();
+
+            if (threadManagerForLoading)
+            {
+                ThreadManagerForLoading = new ThreadManagerForLoading(game);
+                game.Components.Add(ThreadManagerForLoading);
+            }
+            if (gamepadComponent)
+            {
+                game.Components.Add(new GamePadComponent(game));
+            }
+
+            RefreshPropertyIsTrial(stateGame);
+        }
         #endregion
 
         #region Proprietà
+        public static GameManager2D Instance
+        {
+            get { return _instance; }
+        }
+        public GraphicsDeviceManager GraphicsDeviceManager { get; private set; }
+        public ContentManager Content { get; private set; }
+        public PhysicsManager PhysicsManager { get; private set; }
+        public Camera2D.Camera2D Camera { get; private set; }
+        public ThreadManagerForLoading ThreadManagerForLoading { get; private set; }
+        public PixelShaderManagerBase PixelShaderManager { get; set; }
+        public ParticleManager ParticleManager { get; set; }
+        public AudioManagerBase AudioManager { get; set; }
         public TypeSprite TypeSprite { get; private set; }
         public bool RequestRestart { get; set; }
         public bool RequestExit { get; set; }
@@ -32,10 +85,12 @@ namespace QuareMex.Support
         public bool Pausa
         {
             get { return _pausa; }
+            set { _pausa = value; }
         }
         public bool GameOver
         {
             get { return _gameOver; }
+            set { _gameOver = value; }
         }
         public string PathDefaultSoundButton
         {
@@ -66,6 +121,57 @@ namespace QuareMex.Support
         #endregion
 
         #region Metodi
+        public static void SetIstance(GameManager2D instance)
+        {
+            _instance = instance;
+        }
+        public T GetParticleManager<T>() where T : ParticleManager
+        {
+            return ParticleManager as T;
+        }
+        /// <summary>
+        /// Legge lo stato della licenza: un gioco libero resta libero, gli altri sono in prova finché non sono pagati.
+        /// </summary>
+        public void RefreshPropertyIsTrial(StateGame stateGame)
+        {
+            if (stateGame == StateGame.Free)
+                StateGame = StateGame.Free;
+            else
+                StateGame = Guide.IsTrialMode ? StateGame.Trial : StateGame.Paid;
+        }
+        public void AppendInfoDebug(string text)
+        {
+            lock (_lockListInfoDebug)
+            {
+                listInfoDebug.Add(text);
+            }
+        }
+        public void BeginSpriteBatchScreen()
+        {
+            SpriteBatch.Begin();
+        }
+        public void BeginSpriteBatchWorld()
+        {
+            BeginSpriteBatchWorld(SpriteSortMode.Deferred, BlendState.AlphaBlend);
+        }
+        public void BeginSpriteBatchWorld(SpriteSortMode sortMode, BlendState blendState)
+        {
+            SpriteBatch.Begin(sortMode, blendState);
+        }
+        public void BeginSpriteBatchWorld(Effect effect)
+        {
+            SpriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null, effect);
+        }
+        /// <summary>
+        /// Torna al back buffer e disegna la texture a tutto schermo con l'effetto, chiudendo lo SpriteBatch.
+        /// </summary>
+        public void BeginSpriteBatchScreen_AndDraw(Effect effect, Texture2D texture)
+        {
+            GraphicsDeviceManager.GraphicsDevice.SetRenderTarget(null);
+            SpriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null, effect);
+            SpriteBatch.Draw(texture, GraphicsDeviceManager.GraphicsDevice.Viewport.Bounds, Color.White);
+            SpriteBatch.End();
+        }
         public bool RequestActive()
         {           
             if (RequestRestart || RequestExit || RequestCustom1)

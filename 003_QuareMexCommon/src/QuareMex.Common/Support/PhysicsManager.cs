@@ -12,6 +12,27 @@ namespace QuareMex.Support
     {
         #region Proprietà
         public float StepWorld { get; protected set; }       
+        public World World { get; private set; }
+        #endregion
+
+        #region Costruttori
+        public PhysicsManager(Vector2 gravity)
+        {
+            World = new World(gravity);
+        }
+        #endregion
+
+        #region Metodi
+        /// <summary>
+        /// Avanza il mondo del tempo del frame (al massimo 1/30 di secondo), se il gioco non è in pausa né finito.
+        /// </summary>
+        public void UpdateWorld(GameTime gameTime)
+        {
+            if (GameManager2D.Instance.Pausa || GameManager2D.Instance.GameOver)
+                return;
+            StepWorld = System.Math.Min((float)gameTime.ElapsedGameTime.TotalSeconds, 1f / 30f);
+            World.Step(StepWorld);
+        }
         #endregion
     }
     #endregion

@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework;
 
 namespace QuareMex.Component
 {
-    public struct AreaGame
+    public partial struct AreaGame
     {
         private Vector2 _center;
         private Single _marginX;

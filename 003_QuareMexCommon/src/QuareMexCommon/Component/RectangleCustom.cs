@@ -4,7 +4,7 @@ using QuareMex.Common;
 
 namespace QuareMex.Component
 {
-    public struct RectangleCustom
+    public partial struct RectangleCustom
 	{
 		public Vector2 Position;
 		public Single Width;

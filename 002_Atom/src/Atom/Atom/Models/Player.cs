@@ -16,15 +16,9 @@ using QuareMex.Component;
 using QuareMex.Common;
 using QuareMex.PlayerManager;
 using QuareMex.PixelShader.Effects;
-using QuareMex.Component.ComponentInfo;
-using QuareMex.Component.ComponentButton;
-using QuareMex.Component.ComponentButton.ComponentPage;
-using QuareMex.Graphic;
 using FarseerPhysics.Dynamics;
 using Atom.Models.Weapons;
-using QuareMex.Collisions;
 using Atom.Common;
-using QuareMex.Component.TextureAnimated;
 using Atom.Particle;
 using QuareMex.Sounds;
 #endregion
@@ -231,7 +225,7 @@ namespace Atom.Models
                 if (StatePlayer == StatePlayer.Borning || StatePlayer == StatePlayer.Live)
                 {
                     Direction = GamePad1.CurrentState.ThumbSticks.Left;
-                    if (GamePad1.CurrentState.ThumbSticks.Left != VectorZero)
+                    if (GamePad1.CurrentState.ThumbSticks.Left != Vector2.Zero)
                     {// determines how far the gamepad spaceship stick is pulled to determine speed relative to maximum speed
                         Body.Position += GamePad1.CurrentState.ThumbSticks.Left * speed * (float)gameTime.ElapsedGameTime.TotalSeconds;
                     }

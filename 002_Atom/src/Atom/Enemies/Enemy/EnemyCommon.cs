@@ -5,7 +5,7 @@ using QuareMex.Support;
 using QuareMex.Common;
 using QuareMex.Model;
 using Microsoft.Xna.Framework.Graphics;
-using QuareMex.ServiceManager;
+using static QuareMex.ServiceManager;
 using Atom.Common;
 using FarseerPhysics.Dynamics;
 using QuareMex.Sounds;

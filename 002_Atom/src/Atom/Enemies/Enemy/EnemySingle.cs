@@ -2,7 +2,7 @@ using System;
 using Microsoft.Xna.Framework;
 using QuareMex.Model;
 using Atom.Common;
-using QuareMex.ServiceManager;
+using static QuareMex.ServiceManager;
 
 namespace Atom.Enemies.Enemy
 {

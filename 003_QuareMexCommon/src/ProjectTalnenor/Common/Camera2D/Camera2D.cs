@@ -5,7 +5,6 @@ using QuareMex.Config;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Factories;
 using System.Xml.Serialization;
-using DebugViewXNA;
 using FarseerPhysics.Collision;
 using Microsoft.Xna.Framework.Input.Touch;
 using QuareMex.Component;
@@ -16,6 +15,12 @@ namespace QuareMex.Camera2D
     {
         protected float _zoom;
         protected float _rotationZ;
+        public Vector2 position;
+
+        public Camera2D()
+        {
+            _zoom = 1f;
+        }
 
         public float Zoom { get { return _zoom; } set { _zoom = value; if (_zoom < 0.1f) { _zoom = 0.1f; } } }
         public float RotationZ { get { return _rotationZ; } set { _rotationZ = value; } }

@@ -64,6 +64,17 @@ namespace QuareMex.Controls
             this.IsFocused = false;
         }
 
+        internal void ForceFocus()
+        {
+            this.IsFocused = true;
+        }
+
+        internal void RaiseClick(PlayerIndex playerIndex)
+        {
+            if (this.Click != null)
+                this.Click(this, new ButtonEventArgs(playerIndex));
+        }
+
         #endregion
 
         #region Support Method

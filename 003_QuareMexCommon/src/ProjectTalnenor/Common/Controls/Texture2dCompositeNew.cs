@@ -22,6 +22,17 @@ namespace QuareMex.Controls
             : this(false)
         { }
 
+        public Texture2dCompositeNew(bool visible)
+        {
+            _visible = visible;
+            _typeNavigazionePad = TypeNavigazionePad.Vertical;
+            PadHelper = GamePadHelper.GamePadManager;
+            ListFont = new List<FontInScreen>();
+            ListButton = new List<ButtonForPad>();
+            ListTexture2d = new List<Texture2dBaseNew>();
+            ListCompositeComponent = new List<Texture2dCompositeNew>();
+        }
+
         public TypeNavigazionePad TypeNavigazionePad
         {
             get { return _typeNavigazionePad; }
@@ -35,6 +46,12 @@ namespace QuareMex.Controls
         public bool Visible
         {
             get { return _visible; }
+            set
+            {
+                if (_visible != value)
+                    _visibleIsChanged = true;
+                _visible = value;
+            }
         }
 
         public List<FontInScreen> ListFont { get; private set; }
@@ -47,6 +64,90 @@ namespace QuareMex.Controls
         public void PadHelperResetState()
         {
             PadHelper.ResetState();          
+        }
+
+        public void SetFocusButton(int index)
+        {
+            SetCurrentButton(ListButton[index]);
+        }
+
+        /// <summary>
+        /// Il pad sposta il fuoco tra i pulsanti, A li preme; nel frame in cui il layout appare l'input è ignorato.
+        /// </summary>
+        public void Update(GameTime gameTime)
+        {
+            if (!Visible) { return; }
+            if (_visibleIsChanged)
+            {
+                _visibleIsChanged = false;
+                return;
+            }
+
+            for (int i = 0; i < 4; i++)
+            {
+                GamePadStateHelper pad = PadHelper.GetPad(GetPlayerIndex(i));
+                if (!pad.IsConnected) { continue; }
+
+                GamePadState current = pad.CurrentState;
+                GamePadState previous = pad.PreviousState;
+                bool vertical = _typeNavigazionePad != TypeNavigazionePad.Horizontal;
+                bool horizontal = _typeNavigazionePad == TypeNavigazionePad.Horizontal || _typeNavigazionePad == TypeNavigazionePad.Both;
+
+                if ((vertical && IsNewPress(current, previous, Buttons.DPadDown, Buttons.LeftThumbstickDown)) ||
+                    (horizontal && IsNewPress(current, previous, Buttons.DPadRight, Buttons.LeftThumbstickRight)))
+                    MoveFocus(1);
+                else if ((vertical && IsNewPress(current, previous, Buttons.DPadUp, Buttons.LeftThumbstickUp)) ||
+                    (horizontal && IsNewPress(current, previous, Buttons.DPadLeft, Buttons.LeftThumbstickLeft)))
+                    MoveFocus(-1);
+
+                if (CurrentButton != null && current.IsButtonDown(Buttons.A) && previous.IsButtonUp(Buttons.A))
+                {
+                    CurrentButton.RaiseClick(GetPlayerIndex(i));
+                    break;
+                }
+            }
+
+            for (int i = 0; i < ListCompositeComponent.Count; i++)
+                ListCompositeComponent[i].Update(gameTime);
+        }
+
+        public void Draw(GameTime gameTime)
+        {
+            if (!Visible) { return; }
+            for (int i = 0; i < ListTexture2d.Count; i++)
+                ListTexture2d[i].Draw(gameTime);
+            for (int i = 0; i < ListFont.Count; i++)
+                ListFont[i].Draw(gameTime);
+            for (int i = 0; i < ListButton.Count; i++)
+                ListButton[i].Draw(gameTime);
+            for (int i = 0; i < ListCompositeComponent.Count; i++)
+                ListCompositeComponent[i].Draw(gameTime);
+        }
+
+        public void Dispose()
+        {
+            ListFont.Clear();
+            ListButton.Clear();
+            ListTexture2d.Clear();
+            ListCompositeComponent.Clear();
+        }
+
+        private static bool IsNewPress(GamePadState current, GamePadState previous, Buttons dpad, Buttons stick)
+        {
+            return (current.IsButtonDown(dpad) && previous.IsButtonUp(dpad)) || (current.IsButtonDown(stick) && previous.IsButtonUp(stick));
+        }
+
+        /// <summary>
+        /// Passa al pulsante successivo (o precedente) che può prendere il fuoco, ricominciando dall'altro capo.
+        /// </summary>
+        private void MoveFocus(int direction)
+        {
+            int start = ListButton.IndexOf(CurrentButton);
+            for (int step = 1; step <= ListButton.Count; step++)
+            {
+                int index = ((start + direction * step) % ListButton.Count + ListButton.Count) % ListButton.Count;
+                if (SetCurrentButton(ListButton[index])) { return; }
+            }
         }
 
         private bool SetCurrentButton(ButtonForPad button)

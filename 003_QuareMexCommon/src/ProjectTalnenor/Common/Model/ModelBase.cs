@@ -6,7 +6,6 @@ using QuareMex.Config;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Factories;
 using System.Xml.Serialization;
-using DebugViewXNA;
 using QuareMex.Component;
 using QuareMex.Camera2D;
 
@@ -28,6 +27,22 @@ namespace QuareMex.Model
         public ModelBase(Texture2D tex)
             : this(tex, null)
         { }
+
+        public ModelBase()
+            : this(null, null)
+        { }
+
+        public ModelBase(Texture2D tex, Body body)
+        {
+            this.Texture = tex;
+            this.Body = body;
+            this.Visible = true;
+            this.Color = Color.White;
+            this.Scala = 1f;
+        }
+
+        public Texture2D Texture { get; private set; }
+        public Vector2 ScalaVector2 { get; protected set; }
 
         public float Scala
         {

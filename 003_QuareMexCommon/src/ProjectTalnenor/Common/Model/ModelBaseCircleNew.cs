@@ -5,7 +5,6 @@ using QuareMex.Config;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Factories;
 using System.Xml.Serialization;
-using DebugViewXNA;
 using QuareMex.Component;
 using QuareMex.Camera2D;
 
@@ -22,5 +21,13 @@ namespace QuareMex.Model
         public ModelBaseCircleNew(Vector2 position, float radious, float density)
             : this(position, radious, density, false, true)
         { }
+
+        public ModelBaseCircleNew(Vector2 position, float radious, float density, bool isStatic, bool isEnable)
+        {
+            this.Radious = radious;
+            this.Body = BodyFactory.CreateCircle(QuareMex.Support.GameManager2D.Instance.PhysicsManager.World, radious, density, position);
+            this.Body.BodyType = isStatic ? BodyType.Static : BodyType.Dynamic;
+            this.Body.Enabled = isEnable;
+        }
     }
 }

@@ -8,6 +8,14 @@ using QuareMex.PixelShader.Base;
 
 namespace QuareMex.PixelShader.Base
 {
+    /// <summary>
+    /// Quanti render target servono al PixelShaderManagerBase.
+    /// </summary>
+    public static class MAX_SHADER_NUM
+    {
+        public const int POST2D = 1;
+    }
+
     public partial class PixelShaderManagerBase
     {
         protected Game Game;   
@@ -26,6 +34,49 @@ namespace QuareMex.PixelShader.Base
         public RippleManager Ripples { get; private set; }
         public SmoothMagnifyManager SmoothMagnify { get; private set; }
         public ElectricManager Electric { get; private set; }
+
+        RenderTarget2D[] renders;
+
+        /// <summary>
+        /// Crea gli effetti e maxShaderNum render target della misura del back buffer.
+        /// </summary>
+        public PixelShaderManagerBase(Game game, int maxShaderNum)
+        {
+            this.Game = game;
+            this.pp = game.GraphicsDevice.PresentationParameters;
+            this.renders = new RenderTarget2D[maxShaderNum];
+            for (int i = 0; i < renders.Length; i++)
+                renders[i] = new RenderTarget2D(game.GraphicsDevice, pp.BackBufferWidth, pp.BackBufferHeight, false, pp.BackBufferFormat, pp.DepthStencilFormat);
+
+            BorderCircle = new BorderCircle();
+            ColorMultiple = new ColorMultiple();
+            BlurSoft = new SoftwareEffects.Blur();
+            Blur = new Effects.Blur();
+            Lights = new Lights();
+            LightsForAtom = new LightManagerAtom();
+            ColorKeyAlpha = new ColorKeyAlphaEffect();
+            Ripples = new RippleManager();
+            SmoothMagnify = new SmoothMagnifyManager();
+            Electric = new ElectricManager();
+        }
+
+        public void SetRender(int index)
+        {
+            SetRender(index, Color.Transparent);
+        }
+
+        public void SetRender(int index, Color clearColor)
+        {
+            Game.GraphicsDevice.SetRenderTarget(renders[index]);
+            Game.GraphicsDevice.Clear(clearColor);
+            currentIndex = index;
+            SetedRenderTarget = true;
+        }
+
+        public RenderTarget2D GetRender(int index)
+        {
+            return renders[index];
+        }
 
         #region Methods Public
 

@@ -13,6 +13,7 @@ namespace QuareMex.Threading
             this.Join = join;
         }
 
+        public Thread Thread { get; set; }
         public bool Join { get; set; }
         public object Tag { get; set; }        
     }

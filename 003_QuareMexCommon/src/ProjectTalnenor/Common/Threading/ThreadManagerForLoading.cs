@@ -19,7 +19,46 @@ namespace QuareMex.Threading
         List<ThreadExtend> ListThreadsFinalC;
         List<ThreadExtend> ListThreadsFinalD;
 
+        #region Constructor
+
+        public ThreadManagerForLoading(Game game)
+            : base(game)
+        {
+            ListThreadsA = new List<ThreadExtend>();
+            ListThreadsB = new List<ThreadExtend>();
+            ListThreadsC = new List<ThreadExtend>();
+            ListThreadsD = new List<ThreadExtend>();
+            ListThreadsFinalA = new List<ThreadExtend>();
+            ListThreadsFinalB = new List<ThreadExtend>();
+            ListThreadsFinalC = new List<ThreadExtend>();
+            ListThreadsFinalD = new List<ThreadExtend>();
+        }
+
+        #endregion
+
         #region Methods Public
+
+        public Thread AddThread(ThreadStart threadStart, bool start, bool isbackground)
+        {
+            Thread thread = new Thread(threadStart);
+            thread.IsBackground = isbackground;
+            if (start)
+                thread.Start();
+            return thread;
+        }
+
+        /// <summary>
+        /// Un thread della categoria: i thread "final" partono quando quelli della loro categoria sono finiti;
+        /// un thread da attendere (join) parte nell'Update e il gioco lo aspetta.
+        /// </summary>
+        public Thread AddThreadExtend(CategoryThread categoryThread, ThreadStart threadStart, bool join, object tag, bool isbackground, bool start)
+        {
+            Thread thread = AddThread(threadStart, start, isbackground);
+            List<ThreadExtend> list = GetList(categoryThread);
+            lock (list)
+                list.Add(new ThreadExtend(thread, tag, join));
+            return thread;
+        }
 
         public Thread AddThread(ThreadStart threadStart)
         {
@@ -64,6 +103,64 @@ namespace QuareMex.Threading
         }        
 
         #endregion        
+
+        #region Methods Private
+
+        private List<ThreadExtend> GetList(CategoryThread categoryThread)
+        {
+            switch (categoryThread)
+            {
+                case CategoryThread.B: return ListThreadsB;
+                case CategoryThread.C: return ListThreadsC;
+                case CategoryThread.D: return ListThreadsD;
+                case CategoryThread.Afinal: return ListThreadsFinalA;
+                case CategoryThread.Bfinal: return ListThreadsFinalB;
+                case CategoryThread.Cfinal: return ListThreadsFinalC;
+                case CategoryThread.Dfinal: return ListThreadsFinalD;
+                default: return ListThreadsA;
+            }
+        }
+
+        private void WaitAllThreadSub(List<ThreadExtend> list)
+        {
+            lock (list)
+            {
+                foreach (ThreadExtend threadExtend in list)
+                    if (threadExtend.Thread.IsAlive)
+                        threadExtend.Thread.Join();
+            }
+        }
+
+        private void ProcessListThreads(List<ThreadExtend> list, List<ThreadExtend> listFinal)
+        {
+            if (StartAndRemoveCompleted(list))
+                StartAndRemoveCompleted(listFinal);
+        }
+
+        /// <summary>
+        /// Avvia i thread non ancora partiti e toglie quelli finiti; torna true se la lista è vuota.
+        /// </summary>
+        private bool StartAndRemoveCompleted(List<ThreadExtend> list)
+        {
+            lock (list)
+            {
+                for (int i = list.Count - 1; i >= 0; i--)
+                {
+                    ThreadExtend threadExtend = list[i];
+                    if (threadExtend.Thread.ThreadState.HasFlag(ThreadState.Unstarted))
+                    {
+                        threadExtend.Thread.Start();
+                        if (threadExtend.Join)
+                            threadExtend.Thread.Join();
+                    }
+                    if (!threadExtend.Thread.IsAlive)
+                        list.RemoveAt(i);
+                }
+                return list.Count == 0;
+            }
+        }
+
+        #endregion
 
         #region Component
 

@@ -1,4 +1,5 @@
 using Microsoft.Xna.Framework;
+using QuareMex.Common;
 
 namespace QuareMex.Particles.Base
 {
@@ -8,6 +9,9 @@ namespace QuareMex.Particles.Base
         #region Membri
         public Color Color;
         public object Tag;
+        public Vector2 Position;
+        public Vector2 Velocity;
+        public Vector2 Acceleration;
         float lifetime; //il tempo di vita di una particella
         float timeSinceStart; //il tempo che trascorre tra la nascita della particella , e il momento adesso
         float scale;//la scala della particella
@@ -49,6 +53,19 @@ namespace QuareMex.Particles.Base
         #endregion
 
         #region Metodi
+        public void Initialize(Vector2 position, Vector2 velocity, Vector2 acceleration, float lifetime, float scale, float rotationSpeed, Color color, object tag)
+        {
+            Position = position;
+            Velocity = velocity;
+            Acceleration = acceleration;
+            Lifetime = lifetime;
+            Scale = scale;
+            RotationSpeed = rotationSpeed;
+            Rotation = Utility.RandomBetween(0, MathHelper.TwoPi);
+            Color = color;
+            Tag = tag;
+            TimeSinceStart = 0f;
+        }
         public void Update(float dt)
         {
             //aggiorna velocità , direzione e velocità di rotazione

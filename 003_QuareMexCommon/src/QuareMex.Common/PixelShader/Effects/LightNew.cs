@@ -7,7 +7,7 @@ using QuareMex.Primitive;
 
 namespace QuareMex.PixelShader.Effects
 {
-    public enum TypeLight { PointLight,DirectionalPoint}
+    public enum TypeLightNew { PointLight,DirectionalPoint}
     public partial class LightNew : InstanceBase
     {
         internal ValueChanged<bool> Cono;
@@ -16,6 +16,19 @@ namespace QuareMex.PixelShader.Effects
 
        
         internal ValueChanged<float> Intensity, Radiosity;
+
+        internal ValueChanged<float> Radious;
+
+        internal ValueChanged<TypeLightNew> Tipo;
+
+        /// <summary>
+        /// Cono direzionale: sposta la luce in start.
+        /// </summary>
+        public void RefreshPositionLine(Vector2 start)
+        {
+            RefreshOrigin(start);
+            ApplyTransform();
+        }
 
         /// <summary>
         /// Cono direzionale rappresenta la direzione della luce
@@ -81,13 +94,13 @@ namespace QuareMex.PixelShader.Effects
            
         }
 
-        public TypeLight GetTypeLight()
+        public TypeLightNew GetTypeLight()
         {
             if (poly != null)
             {
-                return TypeLight.DirectionalPoint ;
+                return TypeLightNew.DirectionalPoint ;
             }
-            return TypeLight.PointLight;
+            return TypeLightNew.PointLight;
         }
 
         public void SetScala(float scala)

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using QuareMex.Common;
+using QuareMex.Support;
 
 namespace QuareMex.PixelShader.Base
 {
@@ -20,6 +22,26 @@ namespace QuareMex.PixelShader.Base
         /// </summary>
         private string Path;
         private bool ContentCommon;
+
+        /// <param name="path">L'effetto nel contenuto; null per un effetto senza shader.</param>
+        public PixelShaderBase(string path, bool contentCommon)
+        {
+            Path = path;
+            ContentCommon = contentCommon;
+            ListCCycle = new List<CustomCycle>();
+            if (path != null)
+                Effect = GameManager2D.Instance.Content.Load<Effect>(path);
+        }
+
+        public virtual bool IsActived()
+        {
+            return ListCCycle.Exists(c => c.IsActived);
+        }
+
+        public virtual bool Update(GameTime gameTime)
+        {
+            return false;
+        }
 
         public Effect GetEffect()
         {

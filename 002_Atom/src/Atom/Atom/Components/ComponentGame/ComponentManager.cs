@@ -1,5 +1,6 @@
 #region Using Statements
 using QuareMex;
+using QuareMex.Common;
 using QuareMex.Component;
 using QuareMex.Controls;
 using QuareMex.Input.GamePad;
@@ -10,10 +11,7 @@ using QuareMex.Sounds;
 using Microsoft.Xna.Framework;
 using QuareMex.StateManager;
 using Microsoft.Xna.Framework.Input;
-using QuareMex.Enum;
 using QuareMex.Support;
-using QuareMex.Collections;
-using QuareMex.Collections.Node;
 using QuareMex.Model;
 
 #endregion

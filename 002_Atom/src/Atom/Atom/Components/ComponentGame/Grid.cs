@@ -2,22 +2,17 @@
 using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Input;
 
 using QuareMex;
-using QuareMex.Camera;
 using QuareMex.Component;
-using QuareMex.Enum;
 using QuareMex.Input;
 using QuareMex.Input.GamePad;
 using QuareMex.Model;
-using QuareMex.Particle;
 using QuareMex.PixelShader.Effects;
 using QuareMex.Support;
 
 using Atom.Common;
-using QuareMex.Collections;
 
 #endregion
 
@@ -132,7 +127,7 @@ namespace Atom.Components.ComponentGame
                 return;
             }
 
-            PixelShaderManager pixelShaderManager = GameManager2D.Instance.PixelShaderManager;
+            QuareMex.PixelShader.Base.PixelShaderManagerBase pixelShaderManager = GameManager2D.Instance.PixelShaderManager;
 
             pixelShaderManager.LightsForAtom.Update(gameTime);
 

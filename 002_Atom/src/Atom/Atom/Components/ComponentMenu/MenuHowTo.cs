@@ -6,17 +6,13 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 
-using QuareMex.TextureAtlases;
 using QuareMex.Controls;
 using QuareMex.Support;
 using QuareMex.Component;
 using QuareMex.Common;
-using QuareMex.Camera;
 using QuareMex.StateManager;
 using QuareMex.Sounds;
-using QuareMex.Enum;
 using QuareMex.Input.GamePad;
 using QuareMex.Input;
 

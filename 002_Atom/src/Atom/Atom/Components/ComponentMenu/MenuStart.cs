@@ -6,17 +6,14 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 
 using QuareMex;
-using QuareMex.TextureAtlases;
 using QuareMex.Support;
 using QuareMex.Controls;
 using QuareMex.Component;
 using QuareMex.Common;
 using QuareMex.StateManager;
 using QuareMex.Sounds;
-using QuareMex.Enum;
 using QuareMex.Input;
 using QuareMex.PlayerManager;
 

@@ -2,11 +2,8 @@ using Microsoft.Xna.Framework;
 
 #region Using Statements
 using FarseerPhysics.Dynamics;
-using QuareMex.Graphic;
 using QuareMex.Support;
-using QuareMex.Component.ComponentInfo;
 using FarseerPhysics.Factories;
-using QuareMex.Collisions;
 #endregion
 
 namespace Atom.Enemies.Enemy

@@ -4,11 +4,8 @@ using Microsoft.Xna.Framework;
 #region Using Statements
 using FarseerPhysics.Dynamics;
 using QuareMex;
-using QuareMex.Graphic;
 using QuareMex.Support;
-using QuareMex.Component.ComponentInfo;
 using FarseerPhysics.Factories;
-using QuareMex.Collisions;
 using QuareMex.Sounds;
 #endregion
 

@@ -6,9 +6,7 @@ using QuareMex.Camera2D;
 using Atom.Models;
 using Atom.Enemies.Enemy;
 using QuareMex.PlayerManager;
-using QuareMex.PlayerManager.Support;
 using QuareMex.Model;
-using Atom.Bonus;
 
 namespace Atom.Components.ComponentGame
 {

@@ -5,7 +5,6 @@ using QuareMex.Component;
 using QuareMex.Particles;
 using QuareMex.Common;
 using Microsoft.Xna.Framework.Graphics;
-using QuareMex.Accessor;
 using QuareMex.Support;
 using QuareMex.PixelShader.Effects;
 

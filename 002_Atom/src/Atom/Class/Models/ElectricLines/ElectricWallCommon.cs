@@ -1,5 +1,4 @@
 using Atom.Common;
-using QuareMex.Accessor;
 using QuareMex.Common;
 using QuareMex.Component;
 using QuareMex.Model;
@@ -53,7 +52,7 @@ namespace Atom.Models.ElectricLines
             int howManyEffect = 0;
 
             #region Orientation line define
-            if (this.TypeOrietantion == TypeOrietatin.Random)
+            if (this.TypeOrietantion == TypeOrietatin.Casual)
             {
                 this.TypeOrietantion = TypeOrietatin.Vertical;
 

@@ -26,7 +26,7 @@ namespace Atom.Models.Weapons
             this.itexBomb = new InfoTexture("TEX\\player\\bomb");
 
             #region Timer Define
-            if (typeBomb == TypeBomb.Big)
+            if (typeBomb == TypeBomb.Normal)
             {
                 Millisecond = 600;
                 RadiousBomb = 90;

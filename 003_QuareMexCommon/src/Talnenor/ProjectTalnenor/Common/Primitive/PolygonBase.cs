@@ -10,6 +10,13 @@ namespace QuareMex.Primitive
 {       
     public partial class PolygonBase : IDisposable
     {
+        private Vector2 _origin;
+
+        public PolygonBase()
+        {
+            ListLine = new List<LineBase>();
+        }
+
         // PROPRIETA' //
         public List<LineBase> ListLine {get; private set;}
 
@@ -17,6 +24,28 @@ namespace QuareMex.Primitive
         {
             get { return _origin; }
             set { _origin = value; }            
+        }
+
+        public void Dispose()
+        {
+            ListLine.Clear();
+        }
+    }
+
+    public class LineBase
+    {
+        public ValueChanged<Vector2> Start;
+        public ValueChanged<Vector2> End;
+
+        public LineBase(Vector2 start, Vector2 end)
+        {
+            Start.Value = start;
+            End.Value = end;
+        }
+
+        public float DistanceLine()
+        {
+            return Vector2.Distance(Start.Value, End.Value);
         }
     }
 }

@@ -19,6 +19,37 @@ namespace QuareMex.Particles.Base
     //systems to the game, since we don't have to load or draw each one individually in the Game class.
     public class ParticleComponent : DrawableGameComponent
     {        
+        // COSTRUTTORE //
+        public ParticleComponent(Game game, bool multithread)
+            : base(game)
+        {
+            Multithread = multithread;
+            ListParticleSystem = new List<ParticleSystem>();
+        }
+
+        // METODI //
+        public override void Update(GameTime gameTime)
+        {
+            for (int i = 0; i < ListParticleSystem.Count; i++)
+                ListParticleSystem[i].Update(gameTime);
+            base.Update(gameTime);
+        }
+
+        public override void Draw(GameTime gameTime)
+        {
+            for (int i = 0; i < ListParticleSystem.Count; i++)
+                ListParticleSystem[i].Draw(gameTime);
+            base.Draw(gameTime);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            for (int i = 0; i < ListParticleSystem.Count; i++)
+                ListParticleSystem[i].Dispose();
+            ListParticleSystem.Clear();
+            base.Dispose(disposing);
+        }
+
         // PROPRIETA //
         public bool Multithread { get; private set; }
         public int IndexThread { get; private set; }

@@ -12,6 +12,17 @@ namespace QuareMex.PixelShader.Effects
         public ElectricManager()
             : base(TypePixelShaderBase.ListInstanceEffect, @"Effect\Electric", true, 10, 10, 0)
         { }
+
+        /// <summary>
+        /// Il primo ciclo è il colore della scarica, il secondo la sua altezza.
+        /// </summary>
+        protected override void UpdateSub(GameTime gameTime, int index, Electric item)
+        {
+            item.Time_0_X.Value += (float)gameTime.ElapsedGameTime.TotalSeconds;
+            item.GetEffect().Parameters["color"].SetValue(item.GetFirst().CurrentFinalValue);
+            item.GetEffect().Parameters["height"].SetValue(item.GetSecond().CurrentFinalValue.X);
+            item.GetEffect().Parameters["time_0_X"].SetValue(item.Time_0_X.Value);
+        }
     }
 
     #region Class Electric

@@ -296,7 +296,7 @@ namespace Atom.Enemies.Enemy
             }
 
             EnemySingle atom = enemy as EnemySingle;
-            if (atom.Color == ColorAtom.Dead)
+            if (atom.Color == ColorAtom.None)
             {
                 return;
             }

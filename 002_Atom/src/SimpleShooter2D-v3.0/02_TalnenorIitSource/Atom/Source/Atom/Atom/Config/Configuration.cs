@@ -1,6 +1,5 @@
 using System;
 using QuareMex.Config;
-using QuareMex.TextSystem;
 
 namespace Atom.Config
 {

@@ -1,5 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
+using QuareMex;
 using QuareMex.Common;
 using QuareMex.Component;
 using QuareMex.Model;
