@@ -11,8 +11,7 @@ namespace QuareMex.Threading
         Afinal,
         Bfinal,
         Cfinal,
-        Dfinal,
-        Level
+        Dfinal
     }
     public delegate void ThreadCode(GameTime gameTime);
 }

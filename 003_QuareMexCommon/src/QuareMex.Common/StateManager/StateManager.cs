@@ -57,11 +57,6 @@ namespace QuareMex.StateManager
             game.Components.Add(this);
         }
 
-        public GameComponentBaseNew CurrentComponent
-        {
-            get { return current; }
-        }
-
         /// <summary>
         /// Gli stati iniziali, in ordine: il primo parte subito, Pop passa al successivo.
         /// </summary>

@@ -51,7 +51,7 @@ namespace Atom.Particle
 
 
             };
-            GameManager2D.Instance.ThreadManagerForLoading.AddThreadExtend(CategoryThread.Level, threadDrawParticle);
+            threadDrawParticle();
 
         }
     }
