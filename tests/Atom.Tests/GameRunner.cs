@@ -66,16 +66,16 @@ namespace Atom.Tests
         }
 
         /// <summary>
-        /// Holds the buttons down for two frames, then lets them go for two.
+        /// Presses the buttons for one frame of the game.
         /// </summary>
         public static Func<Game1, bool> Tap(Buttons buttons)
         {
-            int frame = 0;
+            bool pressed = false;
             return g =>
             {
-                frame++;
-                VirtualGamePad.SetButton(buttons, frame <= 2);
-                return frame == 4;
+                pressed = !pressed;
+                VirtualGamePad.SetButton(buttons, pressed);
+                return !pressed;
             };
         }
 
