@@ -38,7 +38,7 @@ namespace QuareMex.Config
         /// </summary>
         static string GetPath(Type type)
         {
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "QuareMex", type.FullName + ".xml");
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "QuareMex", type.FullName + ".xml");
         }
 
         /// <summary>
