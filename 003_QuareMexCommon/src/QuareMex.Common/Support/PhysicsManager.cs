@@ -24,11 +24,12 @@ namespace QuareMex.Support
 
         #region Metodi
         /// <summary>
-        /// Avanza il mondo del tempo del frame (al massimo 1/30 di secondo), se il gioco non è in pausa né finito.
+        /// Avanza il mondo del tempo del frame (al massimo 1/30 di secondo), se il gioco non è finito
+        /// (in pausa non lo chiama ComponentManager).
         /// </summary>
         public void UpdateWorld(GameTime gameTime)
         {
-            if (GameManager2D.Instance.Pausa || GameManager2D.Instance.GameOver)
+            if (GameManager2D.Instance.GameOver)
                 return;
             StepWorld = System.Math.Min((float)gameTime.ElapsedGameTime.TotalSeconds, 1f / 30f);
             World.Step(StepWorld);

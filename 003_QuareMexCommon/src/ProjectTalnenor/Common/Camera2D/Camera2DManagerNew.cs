@@ -98,10 +98,6 @@ namespace QuareMex.Camera2D
 
             camera.position = position;
             LastMove = position - old;
-            UpViewportWorld = position.Y + halfHeight;
-            BottomViewportWorld = position.Y - halfHeight;
-            RightViewportWorld = position.X + halfWidth;
-            LeftViewportWorld = position.X - halfWidth;
         }
 
         #endregion
