@@ -10,6 +10,7 @@ using QuareMex.Input.GamePad;
 using QuareMex.StateManager;
 using StateGame = QuareMex.StateManager.StateGame;
 using QuareMex.Support;
+using QuareMex.Threading;
 using VirtualPad;
 using Xunit;
 using static Atom.Tests.GameRunner;
@@ -141,6 +142,25 @@ namespace Atom.Tests
                 step(play, StateGameTypeAction.FirstGameState, 0, null);
                 Assert.Equal(3, menus);
                 Assert.Equal(new IGameComponent[] { manager, menu }, game.Components);
+            }
+        }
+
+        [Fact]
+        public void LoaderStartsFinalThreadsAfterTheirCategoryAndWaitAllRunsTheUnstartedOnes()
+        {
+            using (Game game = new Game())
+            {
+                System.Threading.ManualResetEvent release = new System.Threading.ManualResetEvent(false);
+                bool finalRun = false;
+                ThreadManagerForLoading loader = new ThreadManagerForLoading(game);
+                loader.AddThreadExtend(CategoryThread.A, () => release.WaitOne());
+                System.Threading.Thread final = loader.AddThreadExtend(CategoryThread.Afinal, () => finalRun = true);
+
+                loader.Update(new GameTime());
+                Assert.True(final.ThreadState.HasFlag(System.Threading.ThreadState.Unstarted));
+                release.Set();
+                loader.WaitAllThread();
+                Assert.True(finalRun);
             }
         }
 

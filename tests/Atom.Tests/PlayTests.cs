@@ -64,6 +64,27 @@ namespace Atom.Tests
         }
 
         [Fact]
+        public void EnemyWithoutTransitionTimesIsShownAndHiddenAtOnceAndAWhiteAtomIsDrawn()
+        {
+            EnemySingle white = null;
+            Run(InGame(
+                Do(g =>
+                {
+                    white = new EnemySingle(ColorAtom.White, Player(g).Body.Position + new Vector2(60, 0), 2.5f);
+                    white.StartTransactionForVisible();
+                    Enemies(g).ListEnemy.Add(white);
+                }),
+                Frames(5),
+                Do(g =>
+                {
+                    Assert.True(white.IsVisible());
+                    Assert.Equal(1f, white.Scala);
+                    white.StartTransactionForHide();
+                    Assert.True(white.IsHide());
+                })));
+        }
+
+        [Fact]
         public void BulletKillsEnemyAndScores100()
         {
             EnemyCommon target = null;

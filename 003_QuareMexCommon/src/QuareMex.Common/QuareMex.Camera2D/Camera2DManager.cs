@@ -278,28 +278,28 @@ namespace QuareMex.Camera2D
             }
             if (positions.Length >= 2)
             {
-                p2Top = AreaViewTopOltrepassata(positions[1], ref p2AttivaCuscinettoTop);
-                p2Rig = AreaViewRightOltrepassata(positions[1], ref p2AttivaCuscinettoRight);
-                p2Bot = AreaViewBottomOltrepassata(positions[1], ref p2AttivaCuscinettoBottom);
-                p2Lef = AreaViewLeftOltrepassata(positions[1], ref p2AttivaCuscinettoLeft);
+                if (!DisabilitaMarginTop) p2Top = AreaViewTopOltrepassata(positions[1], ref p2AttivaCuscinettoTop);
+                if (!DisabilitaMarginRight) p2Rig = AreaViewRightOltrepassata(positions[1], ref p2AttivaCuscinettoRight);
+                if (!DisabilitaMarginBottom) p2Bot = AreaViewBottomOltrepassata(positions[1], ref p2AttivaCuscinettoBottom);
+                if (!DisabilitaMarginLeft) p2Lef = AreaViewLeftOltrepassata(positions[1], ref p2AttivaCuscinettoLeft);
                 
                 p2 = p2Top != TipoMargineSforato.Nessuno || p2Rig != TipoMargineSforato.Nessuno || p2Bot != TipoMargineSforato.Nessuno || p2Lef != TipoMargineSforato.Nessuno;
             }
             if (positions.Length >= 3)
             {
-                p3Top = AreaViewTopOltrepassata(positions[2], ref p3AttivaCuscinettoTop);
-                p3Rig = AreaViewRightOltrepassata(positions[2], ref p3AttivaCuscinettoRight);
-                p3Bot = AreaViewBottomOltrepassata(positions[2], ref p3AttivaCuscinettoBottom);
-                p3Lef = AreaViewLeftOltrepassata(positions[2], ref p3AttivaCuscinettoLeft);
+                if (!DisabilitaMarginTop) p3Top = AreaViewTopOltrepassata(positions[2], ref p3AttivaCuscinettoTop);
+                if (!DisabilitaMarginRight) p3Rig = AreaViewRightOltrepassata(positions[2], ref p3AttivaCuscinettoRight);
+                if (!DisabilitaMarginBottom) p3Bot = AreaViewBottomOltrepassata(positions[2], ref p3AttivaCuscinettoBottom);
+                if (!DisabilitaMarginLeft) p3Lef = AreaViewLeftOltrepassata(positions[2], ref p3AttivaCuscinettoLeft);
                 
                 p3 = p3Top != TipoMargineSforato.Nessuno || p3Rig != TipoMargineSforato.Nessuno || p3Bot != TipoMargineSforato.Nessuno || p3Lef != TipoMargineSforato.Nessuno;
             }
             if (positions.Length >= 4)
             {
-                p4Top = AreaViewTopOltrepassata(positions[3], ref p4AttivaCuscinettoTop);
-                p4Rig = AreaViewRightOltrepassata(positions[3], ref p4AttivaCuscinettoRight);
-                p4Bot = AreaViewBottomOltrepassata(positions[3], ref p4AttivaCuscinettoBottom);
-                p4Lef = AreaViewLeftOltrepassata(positions[3], ref p4AttivaCuscinettoLeft);                
+                if (!DisabilitaMarginTop) p4Top = AreaViewTopOltrepassata(positions[3], ref p4AttivaCuscinettoTop);
+                if (!DisabilitaMarginRight) p4Rig = AreaViewRightOltrepassata(positions[3], ref p4AttivaCuscinettoRight);
+                if (!DisabilitaMarginBottom) p4Bot = AreaViewBottomOltrepassata(positions[3], ref p4AttivaCuscinettoBottom);
+                if (!DisabilitaMarginLeft) p4Lef = AreaViewLeftOltrepassata(positions[3], ref p4AttivaCuscinettoLeft);                
 
                 p4 = p4Top != TipoMargineSforato.Nessuno || p4Rig != TipoMargineSforato.Nessuno || p4Bot != TipoMargineSforato.Nessuno || p4Lef != TipoMargineSforato.Nessuno;
             }

@@ -34,7 +34,9 @@ namespace QuareMex.Sounds
         public void PlaySound(string name)
         {
             InfoMedia media = sounds[name];
-            playing.RemoveAll(p => p.Value.State == SoundState.Stopped);
+            foreach (var stopped in playing.FindAll(p => p.Value.State == SoundState.Stopped))
+                stopped.Value.Dispose();
+            playing.RemoveAll(p => p.Value.IsDisposed);
             if (playing.FindAll(p => p.Key == media).Count >= media.MaxBuffer)
                 return;
 
@@ -61,7 +63,10 @@ namespace QuareMex.Sounds
         public void StopAllSound()
         {
             foreach (var p in playing)
+            {
                 p.Value.Stop();
+                p.Value.Dispose();
+            }
             playing.Clear();
         }
 

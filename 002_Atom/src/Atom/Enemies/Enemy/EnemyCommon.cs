@@ -104,6 +104,8 @@ namespace Atom.Enemies.Enemy
         {
             if (MillisecondTransVisible == 0)
             {
+                StateEnemy = Enemy.StateEnemy.Visible;
+                Scala = 1;
                 return;
             }
             TimerForTransaction.Reset(0, 0, MillisecondTransVisible);
@@ -113,6 +115,8 @@ namespace Atom.Enemies.Enemy
         {
             if (MillisecondTransHide == 0)
             {
+                StateEnemy = Enemy.StateEnemy.Hide;
+                Scala = 0;
                 return;
             }
 
@@ -158,8 +162,8 @@ namespace Atom.Enemies.Enemy
             Life -= reducePower;
             if (Life <= 0) {
                 IsDead = true;
+                Mng.GetService<AudioManagerBase>().PlaySound("MorteEnemy");
             }
-            Mng.GetService<AudioManagerBase>().PlaySound("MorteEnemy");
         }
 
         public virtual void Dispose() {

@@ -77,7 +77,7 @@ namespace Atom.Common
             Color explosionColor;
             explosionColor = new Color();
 
-            int randomColor = Utility.Random.Next(1, 8);
+            int randomColor = Utility.Random.Next(1, 9);
 
             if (randomColor == 1)
             {
@@ -107,7 +107,7 @@ namespace Atom.Common
             {
                 lightColor.X = 0.4f;
                 lightColor.Y = 0.2f;
-                lightColor.Y = 0.2f;
+                lightColor.Z = 0.2f;
                 explosionColor.R = 255;
                 explosionColor.G = 130;
                 explosionColor.B = 130;

@@ -78,6 +78,7 @@ namespace Atom.Models
             ListItex.Add(new MyTuple<int, ColorAtom, InfoTexture>(5, ColorAtom.DarkRed, new InfoTexture("TEX\\ENEMIES\\atomStep4_darkRed")));
             ListItex.Add(new MyTuple<int, ColorAtom, InfoTexture>(5, ColorAtom.Gray, new InfoTexture("TEX\\ENEMIES\\atomStep4_gray")));
             ListItex.Add(new MyTuple<int, ColorAtom, InfoTexture>(5, ColorAtom.Orange, new InfoTexture("TEX\\ENEMIES\\atomStep4_orange")));
+            ListItex.Add(new MyTuple<int, ColorAtom, InfoTexture>(5, ColorAtom.White, new InfoTexture("TEX\\ENEMIES\\atomStep4_white")));
         }
 
         public override void Update(GameTime gameTime)

@@ -53,7 +53,7 @@ namespace QuareMex.Threading
         /// </summary>
         public Thread AddThreadExtend(CategoryThread categoryThread, ThreadStart threadStart, bool join, object tag, bool isbackground, bool start)
         {
-            Thread thread = AddThread(threadStart, start, isbackground);
+            Thread thread = AddThread(threadStart, start && categoryThread < CategoryThread.Afinal, isbackground);
             List<ThreadExtend> list = GetList(categoryThread);
             lock (list)
                 list.Add(new ThreadExtend(thread, tag, join));
@@ -126,8 +126,12 @@ namespace QuareMex.Threading
             lock (list)
             {
                 foreach (ThreadExtend threadExtend in list)
+                {
+                    if (threadExtend.Thread.ThreadState.HasFlag(ThreadState.Unstarted))
+                        threadExtend.Thread.Start();
                     if (threadExtend.Thread.IsAlive)
                         threadExtend.Thread.Join();
+                }
             }
         }
 

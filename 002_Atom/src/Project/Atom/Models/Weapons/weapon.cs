@@ -105,7 +105,7 @@ namespace Atom.Models.Weapons
             }
             else if (numberBulletForShoot == 4)
             {
-                value = -0.2f;
+                value = -0.15f;
                 valueIncrease = 0.1f;
             }
 

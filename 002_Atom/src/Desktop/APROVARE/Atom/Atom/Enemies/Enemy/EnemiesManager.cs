@@ -124,6 +124,7 @@ namespace Atom.Enemies.Enemy
 
             ListItex.Add(new MyTuple<int, ColorAtom, InfoTexture>(5, ColorAtom.Gray, new InfoTexture("TEX\\ENEMIES\\atomStep4_gray")));
             ListItex.Add(new MyTuple<int, ColorAtom, InfoTexture>(5, ColorAtom.Orange, new InfoTexture("TEX\\ENEMIES\\atomStep4_orange")));
+            ListItex.Add(new MyTuple<int, ColorAtom, InfoTexture>(5, ColorAtom.White, new InfoTexture("TEX\\ENEMIES\\atomStep4_white")));
 
 
             #region WAVE
@@ -425,7 +426,7 @@ namespace Atom.Enemies.Enemy
                     if( ListEnemy[i].IsHide())
                     {
                         ListEnemy[i].Dispose();
-                        ListEnemy.RemoveAt(i);
+                        ListEnemy.RemoveAt(i--);
 
                         if (checkMaxEnemy)
                             return;
