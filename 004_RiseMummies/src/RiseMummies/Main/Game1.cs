@@ -324,7 +324,7 @@ namespace RiseMummies.Main
             GameManager2D.Instance.ThreadManagerForLoading.WaitAllThread();  // aggiunto per problemi variabile privata
             GraphicsDevice.Dispose();
             foreach (IGameComponent component in Components)
-                if (component is IDisposable) (component as IDisposable).Dispose();
+                if (component is IDisposable disposable) disposable.Dispose();
             Components.Clear(); 
 
             base.Dispose(disposing);
