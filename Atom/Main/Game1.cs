@@ -54,20 +54,20 @@ namespace Atom.Main
             FarseerPhysics.Settings.MaxTranslationSquared = FarseerPhysics.Settings.MaxTranslation * FarseerPhysics.Settings.MaxTranslation; 
             
                         
-            GameManager2D.SetIstance(new GameManager2D(this,graphics,Content,QuareMex.Support.StateGame.GAME,
+            GameManager2D.SetInstance(new GameManager2D(this,graphics,Content,QuareMex.Support.StateGame.GAME,
                 Microsoft.Xna.Framework.Vector2.Zero,
                 TypeSprite.FIRST_PARTY,true,true,true,false,true));
             GameManager2D.Instance.InfoDebugPhysics = false;
             GameManager2D.Instance.InfoDebug = false;
             
-                Config.Configuration ConfigFile = ConfigManager.Istance.GetConfig<Atom.Config.Configuration>();
+                Config.Configuration ConfigFile = ConfigManager.Instance.GetConfig<Atom.Config.Configuration>();
                 if (ConfigFile == null)
                 {
                     ConfigFile = new Configuration();
                     ConfigFile.Effects = true;
                     ConfigFile.Musics = true;
                     ConfigFile.Vibrations = true;
-                    ConfigManager.Istance.SetConfig<Atom.Config.Configuration>(ConfigFile);
+                    ConfigManager.Instance.SetConfig<Atom.Config.Configuration>(ConfigFile);
                 }
 
                 GameManager2D.Instance.PixelShaderManager = new PixelShaderManagerBase(this, MAX_SHADER_NUM.POST2D);

@@ -32,8 +32,8 @@ namespace QuareMex.Common
 
 
        
-        int CountRecorsive;
-        int CountRecorsiveTemp;
+        int CountRecursive;
+        int CountRecursiveTemp;
 
         Vector4 StartValue;
         Vector4 FinalValue;

@@ -3,7 +3,7 @@ using QuareMex.Common;
 
 namespace QuareMex.Component
 {
-    #region DissolvenzaL-99
+    #region Dissolvenza
     public class Dissolvenza
     {
         #region Membri

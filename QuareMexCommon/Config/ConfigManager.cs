@@ -13,7 +13,7 @@ namespace QuareMex.Config
         // PROPRIETA' //
         public ConfigurationBase Config;
 
-        public static ConfigManager Istance
+        public static ConfigManager Instance
         {
             get
             {

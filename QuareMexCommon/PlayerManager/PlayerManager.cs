@@ -18,7 +18,7 @@ namespace QuareMex.PlayerManager
         /// <summary>
         /// Il gamer entrato con questo pad, o null.
         /// </summary>
-        public SignedInGamer GetSignedInGame()
+        public SignedInGamer GetSignedInGamer()
         {
             return Gamer.SignedInGamers[PlayerIndex];
         }

@@ -45,7 +45,7 @@ namespace QuareMex.Primitive
             RefreshLineConvertForPixelShader(index, start, start + new Vector2(lenght, 0));
         }
 
-        public void Applytransform()
+        public void ApplyTransform()
         {
             Matrix transform = Matrix.CreateTranslation(-Origin.X, -Origin.Y, 0) * Matrix.CreateScale(Scala) *
                 Matrix.CreateRotationZ(MathHelper.ToRadians(RotationZ)) * Matrix.CreateTranslation(Origin.X, Origin.Y, 0);

@@ -26,7 +26,7 @@ namespace QuareMex.Support
         /// </summary>
         private EventHandler<EventArgs> myAreaSpaceBase;
 
-		#region Agiornamento
+		#region Aggiornamento
 
         /// <summary>
         /// Proprietà che imposta lo stato abilitato dello Updateable.

@@ -121,7 +121,7 @@ namespace QuareMex.Support
         #endregion
 
         #region Metodi
-        public static void SetIstance(GameManager2D instance)
+        public static void SetInstance(GameManager2D instance)
         {
             _instance = instance;
         }

@@ -146,7 +146,7 @@ namespace QuareMex.Waves
             throw new Exception();
         }
 
-        public void SuspedWaves()
+        public void SuspendWaves()
         {
             Suspended = true;
             timerDurataWave.Suspend();

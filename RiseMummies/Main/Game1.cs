@@ -68,9 +68,9 @@ namespace RiseMummies.Main
             FarseerPhysics.Settings.EnableDiagnostics = false;
 
 
-            QuareMex.Support.GameManager2D.SetIstance(new GameManager2D(this, graphics, this.Content, StateGame.Initialize, Vector2.Zero, TypeSprite.orthogonal2D_XY, true));
+            QuareMex.Support.GameManager2D.SetInstance(new GameManager2D(this, graphics, this.Content, StateGame.Initialize, Vector2.Zero, TypeSprite.orthogonal2D_XY, true));
 
-            Configuration cfg = ConfigManager.Istance.GetConfig<Configuration>();
+            Configuration cfg = ConfigManager.Instance.GetConfig<Configuration>();
 
             if (cfg == null)
             {
@@ -79,7 +79,7 @@ namespace RiseMummies.Main
                 cfg.Musics = true;
                 cfg.Vibrations = true;
 
-                ConfigManager.Istance.SetConfig(cfg);
+                ConfigManager.Instance.SetConfig(cfg);
             }
 
             //Class richiamate dalle altre componenti del gioco
@@ -160,9 +160,9 @@ namespace RiseMummies.Main
 
 
             #region DEBUG -------------------------------------------------------------
-            GameComponentDebug gcDebud = new GameComponentDebug(this);
-            gcDebud.DrawOrder = 10;
-            Components.Add(gcDebud);
+            GameComponentDebug gcDebug = new GameComponentDebug(this);
+            gcDebug.DrawOrder = 10;
+            Components.Add(gcDebug);
             #endregion
 
 

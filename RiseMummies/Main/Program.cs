@@ -11,7 +11,7 @@ namespace RiseMummies.Main
 		/// </summary>
 		static void Main(string[] args)
 		{
-            //questa è la classe che ho obbligatoriamente lasciato chiamare dal progetto QuareMexLibray
+            //questa è la classe che ho obbligatoriamente lasciato chiamare dal progetto QuareMexCommon
             ExceptionGameRun<Game1> eGame = new ExceptionGameRun<Game1>();
             eGame.Run();
         }

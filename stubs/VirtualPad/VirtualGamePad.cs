@@ -4,7 +4,7 @@
 // Used in-process by tests (this class) and from outside through a startup hook (StartupHook.cs).
 //
 // In a test (no hook):
-//   using var game = new AtomGame();            // the constructor starts SDL
+//   using var game = new Game1();            // the constructor starts SDL
 //   Assert.True(VirtualGamePad.Attach(), VirtualGamePad.LastError);
 //   VirtualGamePad.SetButton(Buttons.Start, true);
 //   VirtualGamePad.SetLeftStick(new Vector2(0f, 1f));   // stick up

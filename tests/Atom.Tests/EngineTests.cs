@@ -76,22 +76,22 @@ namespace Atom.Tests
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", folder);
             try
             {
-                ConfigManager.Istance.Config = null;
-                Assert.Null(ConfigManager.Istance.GetConfig<Configuration>());
+                ConfigManager.Instance.Config = null;
+                Assert.Null(ConfigManager.Instance.GetConfig<Configuration>());
 
                 Configuration config = new Configuration { Musics = true };
                 config.Scores.Add(new InfoScore { Score = 1200, GameTag = "user" });
-                ConfigManager.Istance.SetConfig(config);
+                ConfigManager.Instance.SetConfig(config);
 
-                ConfigManager.Istance.Config = null;
-                Configuration loaded = ConfigManager.Istance.GetConfig<Configuration>();
+                ConfigManager.Instance.Config = null;
+                Configuration loaded = ConfigManager.Instance.GetConfig<Configuration>();
                 Assert.NotSame(config, loaded);
                 Assert.True(loaded.Musics);
                 Assert.Equal(1200, Assert.Single(loaded.Scores).Score);
             }
             finally
             {
-                ConfigManager.Istance.Config = null;
+                ConfigManager.Instance.Config = null;
                 Environment.SetEnvironmentVariable("XDG_DATA_HOME", saved);
                 Directory.Delete(folder, true);
             }

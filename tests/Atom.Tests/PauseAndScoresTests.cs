@@ -67,7 +67,7 @@ namespace Atom.Tests
                     Configuration config = new Configuration();
                     config.Scores.Add(new InfoScore { Score = 5000, GameTag = "ace" });
                     config.Scores.Add(new InfoScore { Score = 10, GameTag = "low" });
-                    ConfigManager.Istance.SetConfig(config);
+                    ConfigManager.Instance.SetConfig(config);
                     Player(g).NumberLife = 1;
                 }),
                 Until(g => GameManager2D.Instance.GameOver && HubLayout(g).Visible),

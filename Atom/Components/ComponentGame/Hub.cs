@@ -185,11 +185,11 @@ namespace Atom.Components.ComponentGame
         private void submit_Click(object sender, ButtonEventArgs e)
         {
             string gameTag = string.Empty;
-            Atom.Config.Configuration config = ConfigManager.Istance.GetConfig<Atom.Config.Configuration>();
+            Atom.Config.Configuration config = ConfigManager.Instance.GetConfig<Atom.Config.Configuration>();
 
             try
             {
-                gameTag = PlayerManager.Instance.InfoPlayers[0].GetSignedInGame().Gamertag;
+                gameTag = PlayerManager.Instance.InfoPlayers[0].GetSignedInGamer().Gamertag;
             }
             catch (global::System.Exception)
             {
@@ -197,7 +197,7 @@ namespace Atom.Components.ComponentGame
             }
 
             config.Scores.Add(new InfoScore { Score = (int)Player.Score, GameTag = gameTag});
-            ConfigManager.Istance.SetConfig<Atom.Config.Configuration>(config);
+            ConfigManager.Instance.SetConfig<Atom.Config.Configuration>(config);
 
             GameManager2D.Instance.RequestExit = true;
         }

@@ -74,7 +74,7 @@ namespace Atom.Components.ComponentMenu
 
         protected override void LoadContent()
         {
-            conf = QuareMex.Config.ConfigManager.Istance.GetConfig<Atom.Config.Configuration>();
+            conf = QuareMex.Config.ConfigManager.Instance.GetConfig<Atom.Config.Configuration>();
             base.LoadContent();
         }
 

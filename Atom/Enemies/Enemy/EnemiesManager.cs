@@ -130,7 +130,7 @@ namespace Atom.Enemies.Enemy
             #region WAVE
             WaveMng = new WaveManager(areaGame);
             WaveMng.EventWaveCheckEnemy += new EventHandler<EventWaveCheckEnemyArgs>(WaveMng_EventWaveCheckEnemy);
-            WaveMng.SuspedWaves(); 
+            WaveMng.SuspendWaves(); 
             #endregion
         }
         #endregion
@@ -182,7 +182,7 @@ namespace Atom.Enemies.Enemy
             #region ElectricWalls
             for (int j = ListElectricWall.Count - 1; j >= 0; j--)
             {               
-                if (!ListElectricWall[j].IsStartingElettric())
+                if (!ListElectricWall[j].IsStartingElectric())
                 {
                     ListElectricWall[j].Dispose();
                     ListElectricWall.RemoveAt(j);
@@ -528,7 +528,7 @@ namespace Atom.Enemies.Enemy
 
         void EnemiesManager_PlayerIsDead(object sender, EventArgs e)
         {
-            WaveMng.SuspedWaves();
+            WaveMng.SuspendWaves();
             RemoveAll = true;
         }
 

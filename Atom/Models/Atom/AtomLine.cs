@@ -60,13 +60,13 @@ namespace Atom.Models.Atom
                 }
             }
         }
-        public void StartElettric(Electric electric)
+        public void StartElectric(Electric electric)
         {
             this.Electric = electric;
             this.canBeActiveColorToTransparent = true;
             this.canBeActiveColorToWhite = true;
         }
-        public bool IsStartingElettric()
+        public bool IsStartingElectric()
         {
             if (this.Electric != null && this.Electric.IsActived())
             {
@@ -74,17 +74,17 @@ namespace Atom.Models.Atom
             }
             return false;
         }
-        public bool IsRunningElettric()
+        public bool IsRunningElectric()
         {
-            if (this.IsStartingElettric() && this.Electric.GetFirst().IsStepCompleted())
+            if (this.IsStartingElectric() && this.Electric.GetFirst().IsStepCompleted())
             {
                 return true;
             }
             return false;
         }
-        public bool IsEndingElettric()
+        public bool IsEndingElectric()
         {
-            if (this.IsStartingElettric() && this.Electric.GetSecond().IsStepReverseCompleted())
+            if (this.IsStartingElectric() && this.Electric.GetSecond().IsStepReverseCompleted())
             {
                 return true;
             }
@@ -92,7 +92,7 @@ namespace Atom.Models.Atom
         }
         private bool IsStartColorToTransparent()
         {
-            if (this.IsStartingElettric() && this.canBeActiveColorToTransparent)
+            if (this.IsStartingElectric() && this.canBeActiveColorToTransparent)
             {
                 this.canBeActiveColorToTransparent = false;
                 return true;
@@ -101,7 +101,7 @@ namespace Atom.Models.Atom
         }
         private bool IsStartColorToWhite()
         {
-            if (this.IsEndingElettric() && this.canBeActiveColorToWhite)
+            if (this.IsEndingElectric() && this.canBeActiveColorToWhite)
             {
                 this.canBeActiveColorToWhite = false;
                 return true;

@@ -17,14 +17,14 @@ namespace Atom.Models.Atom
     /// mobile  -> atomo mobile in una certa ditrezione
     /// </summary>
     [Obsolete]
-    public enum TypeMoveElctric { fix, Mobile };
+    public enum TypeMoveElectric { fix, Mobile };
 
     /// <summary>
     /// Rappresenta la direzione dell'elettricità 
     /// puo andare in alto lato o orizzontale
     /// </summary>
     [Obsolete]
-    public enum TypeOrietatinElectric { Vertical, Horizontal }
+    public enum TypeOrientationElectric { Vertical, Horizontal }
 
     [Obsolete]
     public class AtomPoint: ModelBaseCircleNew
@@ -37,7 +37,7 @@ namespace Atom.Models.Atom
         #endregion
 
         #region Initialized
-        public AtomPoint(Vector2 pos):base(pos, 1, 1, DoRespwan: true)
+        public AtomPoint(Vector2 pos):base(pos, 1, 1, DoRespawn: true)
         {
             this.InfoTex = new InfoTexture(string.Empty, Utility.CreateCircle((int)32), tPosition: pos,
                                         scale: this.Radious * 2);

@@ -24,7 +24,7 @@ namespace Atom.Models.Atom
         public InfoTexture[] InfoTexE;
 
         
-        public ElectricLine(TypeMoveElctric typeMove, Vector2 pos, float w, float h, 
+        public ElectricLine(TypeMoveElectric typeMove, Vector2 pos, float w, float h, 
                 parametersForCustomCycleNew color, parametersForCustomCycleNew height, int moltiplicatoreHeightForEffect)
             : base(pos, w, h)
         {
@@ -70,23 +70,23 @@ namespace Atom.Models.Atom
             QuareMex.ServiceManager.Mng.GetService<Common.PhysicsDefinition>().SetPhysicsProperty(base.Body, this);
         }
 
-        public bool IsStartingElettric()
+        public bool IsStartingElectric()
         {
             if (Electric != null && Electric.IsActived())
                 return true;
             return false;
         }
 
-        public bool IsRunningElettric()
+        public bool IsRunningElectric()
         {
-            if (IsStartingElettric() && Electric.GetFirst().IsStepCompleted())
+            if (IsStartingElectric() && Electric.GetFirst().IsStepCompleted())
                 return true;
             return false;
 
         }
-        public bool IsEndingElettric()
+        public bool IsEndingElectric()
         {
-            if (IsStartingElettric() && Electric.GetSecond().IsStepReverseCompleted())
+            if (IsStartingElectric() && Electric.GetSecond().IsStepReverseCompleted())
                 return true;
             return false;
 
@@ -102,9 +102,9 @@ namespace Atom.Models.Atom
         public override void Update(GameTime gameTime)
         {
             
-            if (IsEndingElettric() || !IsStartingElettric())
+            if (IsEndingElectric() || !IsStartingElectric())
                 base.Body.Enabled = false;
-            else if (IsRunningElettric())
+            else if (IsRunningElectric())
                 base.Body.Enabled = true;
 
             base.Update(gameTime);

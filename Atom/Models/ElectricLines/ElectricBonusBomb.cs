@@ -9,7 +9,7 @@ namespace Atom.Models.ElectricLines
 {
     public class ElectricBonusBomb : ElectricBonusCommon
     {
-        #region --ElectriBonusBomb--
+        #region --ElectricBonusBomb--
 
         /// <summary>
         /// costruttore di default dell'oggetto

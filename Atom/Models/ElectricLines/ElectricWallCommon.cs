@@ -18,7 +18,7 @@ namespace Atom.Models.ElectricLines
     {
         TypeDirection TypeDirection;
         public TypeMove TypeMove { get; private set; }
-        TypeOrietatin TypeOrietantion;
+        TypeOrientation TypeOrientation;
         AreaGame AreaGame;
 
         Vector2 startPoint = new Vector2();
@@ -37,7 +37,7 @@ namespace Atom.Models.ElectricLines
         static Texture2D texDynamic;
         #endregion
 
-        public ElectricWallCommon(AreaGame areaGame, TypeMove typemove, TypeOrietatin typeOrietation)
+        public ElectricWallCommon(AreaGame areaGame, TypeMove typemove, TypeOrientation typeOrientation)
             : base(new Vector2(0, 0), 0, 0)
         {
             if (texDynamic == null)
@@ -47,23 +47,23 @@ namespace Atom.Models.ElectricLines
             this.TypeMove = typemove;
             this.MoltiplicatoreHeightForEffect = 10;
 
-            this.TypeOrietantion = typeOrietation;
+            this.TypeOrientation = typeOrientation;
 
             int howManyEffect = 0;
 
             #region Orientation line define
-            if (this.TypeOrietantion == TypeOrietatin.Casual)
+            if (this.TypeOrientation == TypeOrientation.Casual)
             {
-                this.TypeOrietantion = TypeOrietatin.Vertical;
+                this.TypeOrientation = TypeOrientation.Vertical;
 
                 float random = Utility.RandomBetween(0, 1);
                 if (random > 0.5f)
                 {
-                    this.TypeOrietantion = TypeOrietatin.Horizontal;
+                    this.TypeOrientation = TypeOrientation.Horizontal;
                 }
             }
 
-            if (this.TypeOrietantion == TypeOrietatin.Horizontal)
+            if (this.TypeOrientation == TypeOrientation.Horizontal)
             {
                 startPoint.X = 0;
                 startPoint.Y = Utility.RandomBetween(AreaGame.BottomPlayable.Y + 20, AreaGame.TopPlayable.Y - 20);
@@ -140,14 +140,14 @@ namespace Atom.Models.ElectricLines
             for (int x = 0; x < howManyEffect; x++)
             {
                 Vector2 posEffect = new Vector2();
-                if (this.TypeOrietantion == TypeOrietatin.Horizontal)
+                if (this.TypeOrientation == TypeOrientation.Horizontal)
                 {
                     posEffect.X = this.startPoint.X - this.widthLine / 2 + ((this.widthLine / howManyEffect) * (x + 1) - (this.widthLine / howManyEffect) / 2);
                     posEffect.Y = startPoint.Y;
 
                     InfoTexE[x] = new InfoTexture(null, texDynamic, null, this.widthLine / howManyEffect, this.heightLine * this.MoltiplicatoreHeightForEffect, posEffect);
                 }
-                else if (this.TypeOrietantion == TypeOrietatin.Vertical)
+                else if (this.TypeOrientation == TypeOrientation.Vertical)
                 {
                     posEffect.X = startPoint.X;
                     posEffect.Y = this.startPoint.Y - this.heightLine / 2 + ((this.heightLine / howManyEffect) * (x + 1) - (this.heightLine / howManyEffect) / 2);
@@ -172,7 +172,7 @@ namespace Atom.Models.ElectricLines
         /// <summary>
         /// controlla se è in fase di accensione
         /// </summary>
-        public bool IsStartingElettric()
+        public bool IsStartingElectric()
         {
             if (Electric != null && Electric.IsActived())
             {
@@ -185,9 +185,9 @@ namespace Atom.Models.ElectricLines
         /// <summary>
         /// controlla se l'accensione è terminata
         /// </summary>
-        public bool IsRunningElettric()
+        public bool IsRunningElectric()
         {
-            if (this.IsStartingElettric() &&
+            if (this.IsStartingElectric() &&
                 Electric.GetFirst().IsStepCompleted())
             {
                 return true;
@@ -199,9 +199,9 @@ namespace Atom.Models.ElectricLines
         /// <summary>
         /// controlla se sta terminando l'effetto
         /// </summary>
-        public bool IsEndingElettric()
+        public bool IsEndingElectric()
         {
-            if (this.IsStartingElettric() &&
+            if (this.IsStartingElectric() &&
                 Electric.GetSecond().IsStepReverseCompleted())
             {
                 return true;
@@ -234,9 +234,9 @@ namespace Atom.Models.ElectricLines
             if (this.Electric == null)
                 return;
 
-            if (this.IsEndingElettric() || !this.IsStartingElettric())
+            if (this.IsEndingElectric() || !this.IsStartingElectric())
                 this.Body.Enabled = false;
-            else if (this.IsRunningElettric())
+            else if (this.IsRunningElectric())
                 this.Body.Enabled = true;
 
             #region Mobilità
@@ -292,11 +292,11 @@ namespace Atom.Models.ElectricLines
 
             for (int x = 0; x < InfoTexE.Length; x++)
             {
-                if (this.TypeOrietantion == TypeOrietatin.Horizontal)
+                if (this.TypeOrientation == TypeOrientation.Horizontal)
                 {
                     InfoTexE[x].Draw(gameTime, new Vector2(InfoTexE[x].Position.X, this.Body.Position.Y));
                 }
-                else if (this.TypeOrietantion == TypeOrietatin.Vertical)
+                else if (this.TypeOrientation == TypeOrientation.Vertical)
                 {
                     InfoTexE[x].Draw(gameTime, new Vector2(this.Body.Position.X, InfoTexE[x].Position.Y));
                 }

@@ -13,7 +13,7 @@ namespace Atom.Models.ElectricLines
     public class ElectricWallFix : ElectricWallCommon
     {
         public ElectricWallFix(AreaGame areaGame)
-            : base(areaGame, TypeMove.fix, TypeOrietatin.Casual)
+            : base(areaGame, TypeMove.fix, TypeOrientation.Casual)
         {
             
         }

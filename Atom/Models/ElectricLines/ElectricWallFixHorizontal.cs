@@ -13,7 +13,7 @@ namespace Atom.Models.ElectricLines
     public class ElectricWallFixHorizontal : ElectricWallCommon
     {
         public ElectricWallFixHorizontal(AreaGame areaGame)
-            : base(areaGame, TypeMove.fix, TypeOrietatin.Horizontal)
+            : base(areaGame, TypeMove.fix, TypeOrientation.Horizontal)
         {
             
         }

@@ -13,7 +13,7 @@ namespace Atom.Models.ElectricLines
     public class ElectricWallFixVertical : ElectricWallCommon
     {
         public ElectricWallFixVertical(AreaGame areaGame)
-            : base(areaGame, TypeMove.fix, TypeOrietatin.Vertical)
+            : base(areaGame, TypeMove.fix, TypeOrientation.Vertical)
         {
             
         }

@@ -7,7 +7,7 @@ namespace Atom.Models.ElectricLines
     {
 
         public ElectricWallMobile(AreaGame areaGame)
-            :base(areaGame,TypeMove.Mobile, TypeOrietatin.Casual)
+            :base(areaGame,TypeMove.Mobile, TypeOrientation.Casual)
         {
 
         }
@@ -17,7 +17,7 @@ namespace Atom.Models.ElectricLines
     {
 
         public ElectricWallMobileHorizontal(AreaGame areaGame)
-            :base(areaGame,TypeMove.Mobile, TypeOrietatin.Horizontal)
+            :base(areaGame,TypeMove.Mobile, TypeOrientation.Horizontal)
         {
 
         }
@@ -27,7 +27,7 @@ namespace Atom.Models.ElectricLines
     {
 
         public ElectricWallMobileVertical(AreaGame areaGame)
-            :base(areaGame,TypeMove.Mobile, TypeOrietatin.Vertical)
+            :base(areaGame,TypeMove.Mobile, TypeOrientation.Vertical)
         {
 
         }

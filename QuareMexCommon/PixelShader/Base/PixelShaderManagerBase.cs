@@ -23,7 +23,7 @@ namespace QuareMex.PixelShader.Base
         protected PresentationParameters pp;    
         
         int currentIndex = 0;        
-        public bool SetedRenderTarget { get; private set; }
+        public bool IsRenderTargetSet { get; private set; }
         public BorderCircle BorderCircle { get; private set; }
         public ColorMultiple ColorMultiple { get; private set; }        
         public SoftwareEffects.Blur BlurSoft { get; private set; }
@@ -70,7 +70,7 @@ namespace QuareMex.PixelShader.Base
             Game.GraphicsDevice.SetRenderTarget(renders[index]);
             Game.GraphicsDevice.Clear(clearColor);
             currentIndex = index;
-            SetedRenderTarget = true;
+            IsRenderTargetSet = true;
         }
 
         public RenderTarget2D GetRender(int index)

@@ -89,7 +89,7 @@ namespace QuareMex.PixelShader.Effects
         {
             if (poly != null)
             {
-                poly.Applytransform();
+                poly.ApplyTransform();
             }
            
         }

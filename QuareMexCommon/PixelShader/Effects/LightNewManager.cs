@@ -93,7 +93,7 @@ namespace QuareMex.PixelShader.Effects
                         newLight.poly.RotationZ = degrees;
                     }
                     newLight.poly.Origin = World2DExtend.GetPositionFromWorldToPixelShader(origin);
-                    newLight.poly.Applytransform();
+                    newLight.poly.ApplyTransform();
                 }
                 else
                 {

@@ -4,5 +4,5 @@ namespace Atom.Models.ElectricLines
     /// Rappresenta la direzione dell'elettricità 
     /// puo andare anche in diagonale
     /// </summary>
-    public enum TypeOrietatin { Casual, Vertical, Horizontal }
+    public enum TypeOrientation { Casual, Vertical, Horizontal }
 }
