@@ -30,7 +30,7 @@ namespace Atom.Models
 
         #region Eventi
 
-        public event EventHandler PlayerIsBorned;
+        public event EventHandler PlayerIsBorn;
 
         public event EventHandler PlayerIsDead;
 
@@ -254,29 +254,29 @@ namespace Atom.Models
             var position = Body.Position;
 
             //Do we need to fix the position?
-            if (!Area.TestPoint(this.Body.Position, this.Radious))
+            if (!Area.TestPoint(this.Body.Position, this.Radius))
             {
-                if (!Area.TestPointTop(this.Body.Position, this.Radious))
+                if (!Area.TestPointTop(this.Body.Position, this.Radius))
                 {
-                    position.Y = Area.TopPlayable.Y - this.Radious;
+                    position.Y = Area.TopPlayable.Y - this.Radius;
                     _direction.Y = 0;
                 }
-                else if (!Area.TestPointBottom(this.Body.Position, this.Radious))
+                else if (!Area.TestPointBottom(this.Body.Position, this.Radius))
                 {
-                    position.Y = Area.BottomPlayable.Y + this.Radious;
+                    position.Y = Area.BottomPlayable.Y + this.Radius;
                     _direction.Y = 0;
                 }
 
 
-                if (!Area.TestPointRight(this.Body.Position, this.Radious))
+                if (!Area.TestPointRight(this.Body.Position, this.Radius))
                 {
-                    position.X = Area.RightPlayable.X - this.Radious;
+                    position.X = Area.RightPlayable.X - this.Radius;
 
                     _direction.X = 0;
                 }
-                else if (!Area.TestPointLeft(this.Body.Position, this.Radious))
+                else if (!Area.TestPointLeft(this.Body.Position, this.Radius))
                 {
-                    position.X = Area.LeftPlayable.X + this.Radious;
+                    position.X = Area.LeftPlayable.X + this.Radius;
 
                     _direction.X = 0;
                 }
@@ -310,8 +310,8 @@ namespace Atom.Models
                     if (StatePlayer == StatePlayer.Borning)
                     {
                         StatePlayer = StatePlayer.Live;
-                        if (PlayerIsBorned != null)
-                            PlayerIsBorned(this, new EventArgs());
+                        if (PlayerIsBorn != null)
+                            PlayerIsBorn(this, new EventArgs());
                     }
                     else if (StatePlayer == StatePlayer.Dead)
                     {

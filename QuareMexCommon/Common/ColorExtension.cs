@@ -30,7 +30,7 @@ namespace QuareMex.Common
             this.TypeChannel = typeChannel;
             this.TypeLoop = typeLoop;
 
-            this.InizializeStep(typeIncrement);
+            this.InitializeStep(typeIncrement);
         }
 
         public bool IsCompleted { get; private set; }
@@ -69,7 +69,7 @@ namespace QuareMex.Common
             if (InOut && this.TypeIncrement == TypeIncrement.Increment)
                 this.TypeIncrement = TypeIncrement.Decrement;
             else if (this.TypeLoop == TypeLoop.NormalLoop || this.TypeLoop == TypeLoop.ContinusLoop)
-                InizializeStep(InOut ? TypeIncrement.InOut : this.TypeIncrement);
+                InitializeStep(InOut ? TypeIncrement.InOut : this.TypeIncrement);
             else
                 IsCompleted = true;
         }
@@ -89,7 +89,7 @@ namespace QuareMex.Common
             }
         }
 
-        private void InizializeStep(TypeIncrement typeIncrement)
+        private void InitializeStep(TypeIncrement typeIncrement)
         {
             this.InOut = typeIncrement == TypeIncrement.InOut;
             this.TypeIncrement = typeIncrement == TypeIncrement.Decrement ? TypeIncrement.Decrement : TypeIncrement.Increment;

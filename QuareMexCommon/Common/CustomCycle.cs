@@ -31,7 +31,7 @@ namespace QuareMex.Common
         TypeIncrement TypeIncrement;
 
         public CustomCycle() { }
-        public bool IsActived { get; protected set; }
+        public bool IsActive { get; protected set; }
         public float Step { get; protected set; }
 
         protected TypeIncrement StepTypeIncrement
@@ -41,11 +41,11 @@ namespace QuareMex.Common
 
         protected void Active()
         {
-            IsActived = true;
+            IsActive = true;
         }
         public virtual void Disable()
         {
-            IsActived = false;
+            IsActive = false;
         }
     }
     #endregion

@@ -7,8 +7,8 @@ namespace QuareMex.Common
     public class CustomCycleNew 
     {
         private BehaviorCustomCycle Behavior;
-        private readonly  int LenghtArray;
-        public ValueChanged<bool> IsActived;
+        private readonly  int LengthArray;
+        public ValueChanged<bool> IsActive;
 
 
         private bool Stopping;
@@ -70,12 +70,12 @@ namespace QuareMex.Common
             StepReverseCompleted = false;
             NumberFrameCompleted = false;
             CurrentFinalValue = StepMilliseconds > 0 ? StartValue : FinalValue;
-            IsActived.Value = parameters.Active;
+            IsActive.Value = parameters.Active;
         }
 
         public void Disable()
         {
-            IsActived.Value = false;
+            IsActive.Value = false;
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace QuareMex.Common
         /// </summary>
         public bool Update(GameTime gameTime)
         {
-            if (!IsActived.Value)
+            if (!IsActive.Value)
                 return false;
 
             Vector4 previous = CurrentFinalValue;
@@ -124,7 +124,7 @@ namespace QuareMex.Common
                 }
                 else
                 {
-                    IsActived.Value = false;
+                    IsActive.Value = false;
                 }
             }
             return CurrentFinalValue != previous;

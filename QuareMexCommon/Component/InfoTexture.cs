@@ -62,7 +62,7 @@ namespace QuareMex.Component
             WorldMeasure = new Vector2(scala, scala * Texture.Height / Texture.Width);
         }
 
-        public void InizializeGradoRealeDiRotazione(float degrees)
+        public void InitializeGradoRealeDiRotazione(float degrees)
         {
             gradoRealeDiRotazione = MathHelper.ToRadians(degrees);
         }

@@ -15,10 +15,10 @@ namespace QuareMex.Model
     [Obsolete]
     public partial class ModelBaseCircle : ModelBase
     {                        
-        public float Radious;
+        public float Radius;
         
-        public ModelBaseCircle(Vector2 position, String textureName, float radious, float density)
-            : this(position, textureName, radious, density, false, true)
+        public ModelBaseCircle(Vector2 position, String textureName, float radius, float density)
+            : this(position, textureName, radius, density, false, true)
         { }        
     }
 }

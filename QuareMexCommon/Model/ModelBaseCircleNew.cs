@@ -12,20 +12,20 @@ namespace QuareMex.Model
 {
     public partial class ModelBaseCircleNew : ModelBaseNew
     {
-        public float Radious { get; protected set; }
+        public float Radius { get; protected set; }
 
-        public ModelBaseCircleNew(Vector2 position, float radious)
-            : this(position, radious, 1.0f, false, true)
+        public ModelBaseCircleNew(Vector2 position, float radius)
+            : this(position, radius, 1.0f, false, true)
         { }        
 
-        public ModelBaseCircleNew(Vector2 position, float radious, float density)
-            : this(position, radious, density, false, true)
+        public ModelBaseCircleNew(Vector2 position, float radius, float density)
+            : this(position, radius, density, false, true)
         { }
 
-        public ModelBaseCircleNew(Vector2 position, float radious, float density, bool isStatic, bool isEnable)
+        public ModelBaseCircleNew(Vector2 position, float radius, float density, bool isStatic, bool isEnable)
         {
-            this.Radious = radious;
-            this.Body = BodyFactory.CreateCircle(QuareMex.Support.GameManager2D.Instance.PhysicsManager.World, radious, density, position);
+            this.Radius = radius;
+            this.Body = BodyFactory.CreateCircle(QuareMex.Support.GameManager2D.Instance.PhysicsManager.World, radius, density, position);
             this.Body.BodyType = isStatic ? BodyType.Static : BodyType.Dynamic;
             this.Body.Enabled = isEnable;
         }

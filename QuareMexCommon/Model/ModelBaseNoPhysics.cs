@@ -8,7 +8,7 @@ namespace QuareMex.Model
 {
     public partial class ModelBaseNoPhysics : ModelBaseCommon, IModelBaseCommon, IDisposable
     {
-        public float Radious;
+        public float Radius;
         public float Width;
         public float Height;
         public InfoTexture InfoTex;
@@ -20,10 +20,10 @@ namespace QuareMex.Model
             this.Height = h;
         }
 
-        public ModelBaseNoPhysics(Vector2 pos, float radious)
+        public ModelBaseNoPhysics(Vector2 pos, float radius)
             : this(pos)
         {
-            this.Radious = radious;
+            this.Radius = radius;
         }
 
         public virtual void Update(GameTime gameTime)

@@ -15,16 +15,16 @@ namespace QuareMex.Model
     [Obsolete]
     public partial class ModelBaseRectangle : ModelBase
     {
-        public ModelBaseRectangle(Vector2 position, String textureName, float width, float heigth)
-            : this(position, textureName, width, heigth, false, true, 1.0f)
+        public ModelBaseRectangle(Vector2 position, String textureName, float width, float height)
+            : this(position, textureName, width, height, false, true, 1.0f)
         { }
 
-        public ModelBaseRectangle(Vector2 position, String textureName, float width, float heigth, bool isStatic, bool isEnable)
-            : this(position, textureName, width, heigth, isStatic, isEnable, 1.0f)
+        public ModelBaseRectangle(Vector2 position, String textureName, float width, float height, bool isStatic, bool isEnable)
+            : this(position, textureName, width, height, isStatic, isEnable, 1.0f)
         { }
 
-        public ModelBaseRectangle(Vector2 position, String textureName, float width, float heigth, bool isStatic, bool isEnable, float density)
-            : this(position, textureName, width, heigth, isStatic, isEnable, density, false, 0, 0, 0)
+        public ModelBaseRectangle(Vector2 position, String textureName, float width, float height, bool isStatic, bool isEnable, float density)
+            : this(position, textureName, width, height, isStatic, isEnable, density, false, 0, 0, 0)
         { }
     }
 }

@@ -33,16 +33,16 @@ namespace QuareMex.Primitive
         }
 
         /// <summary>
-        /// Una linea orizzontale lunga lenght dal punto start.
+        /// Una linea orizzontale lunga length dal punto start.
         /// </summary>
-        public void AddLineConvertForPixelShader(Vector2 start, float lenght)
+        public void AddLineConvertForPixelShader(Vector2 start, float length)
         {
-            AddLineConvertForPixelShader(start, start + new Vector2(lenght, 0));
+            AddLineConvertForPixelShader(start, start + new Vector2(length, 0));
         }
 
-        public void RefreshLineConvertForPixelShader(int index, Vector2 start, float lenght)
+        public void RefreshLineConvertForPixelShader(int index, Vector2 start, float length)
         {
-            RefreshLineConvertForPixelShader(index, start, start + new Vector2(lenght, 0));
+            RefreshLineConvertForPixelShader(index, start, start + new Vector2(length, 0));
         }
 
         public void ApplyTransform()

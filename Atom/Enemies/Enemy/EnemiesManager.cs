@@ -64,7 +64,7 @@ namespace Atom.Enemies.Enemy
             Players = players;
             Players[0].PlayerIsDead += new EventHandler(EnemiesManager_PlayerIsDead);
             Players[0].PlayerRaiseBomb += new EventHandler<EventArgsBomb>(EnemiesManager_PlayerRaiseBomb);
-            Players[0].PlayerIsBorned += new EventHandler(EnemiesManager_PlayerIsBorned);
+            Players[0].PlayerIsBorn += new EventHandler(EnemiesManager_PlayerIsBorn);
             
 
             //textures
@@ -521,7 +521,7 @@ namespace Atom.Enemies.Enemy
         #endregion
 
         #region Event Players
-        private void EnemiesManager_PlayerIsBorned(object sender, EventArgs e)
+        private void EnemiesManager_PlayerIsBorn(object sender, EventArgs e)
         {
             WaveMng.ContinueWaves();
         }

@@ -34,7 +34,7 @@ namespace Atom.Enemies.Enemy
             if (MillisecondTransHide < 0)
                 throw new Exception("MillisecondTransHide non può essere minore di zero");
 
-            SetInizialState();
+            SetInitialState();
         }
 
         public bool IsDead {
@@ -77,7 +77,7 @@ namespace Atom.Enemies.Enemy
 
         }
 
-        private void SetInizialState()
+        private void SetInitialState()
         {
             TimerForTransaction = new Timer();
             StateEnemy = StateEnemy.Hide;

@@ -14,21 +14,21 @@ namespace Atom.Enemies.Enemy
         readonly float SizeStep4 = 1.6f;
         readonly float SizeStep5 = 1.6f;
 
-        public EnemySingle(ColorAtom color, float life, Vector2 position, float radious, float applySpeed, float limitSpeed,float moltiplicatoreForzaCentrifugaAnnullamento,int millisecondTransVisible,int millisecondTransHide)
-            : this(color, life, false,position, radious, applySpeed, limitSpeed, moltiplicatoreForzaCentrifugaAnnullamento,millisecondTransVisible,millisecondTransHide)
+        public EnemySingle(ColorAtom color, float life, Vector2 position, float radius, float applySpeed, float limitSpeed,float moltiplicatoreForzaCentrifugaAnnullamento,int millisecondTransVisible,int millisecondTransHide)
+            : this(color, life, false,position, radius, applySpeed, limitSpeed, moltiplicatoreForzaCentrifugaAnnullamento,millisecondTransVisible,millisecondTransHide)
         {
 
         }
 
-        public EnemySingle(ColorAtom color,float life, bool contact, Vector2 position, float radious, float applySpeed, float limitSpeed, float moltiplicatoreForzaCentrifugaAnnullamento, int millisecondTransVisible, int millisecondTransHide)
+        public EnemySingle(ColorAtom color,float life, bool contact, Vector2 position, float radius, float applySpeed, float limitSpeed, float moltiplicatoreForzaCentrifugaAnnullamento, int millisecondTransVisible, int millisecondTransHide)
             : base(color, life, applySpeed, limitSpeed, moltiplicatoreForzaCentrifugaAnnullamento,millisecondTransVisible,millisecondTransHide)
         {
-            EnemyDefault = new ModelBaseCircleNew(position, radious);
+            EnemyDefault = new ModelBaseCircleNew(position, radius);
             Mng.GetService<PhysicsDefinition>().SetPhysicsProperty(EnemyDefault.Body, this,contact);
         }
 
-        public EnemySingle(ColorAtom color, Vector2 position, float radious)
-            : this(color, 0, position, radious, 0, 0,0,0,0)
+        public EnemySingle(ColorAtom color, Vector2 position, float radius)
+            : this(color, 0, position, radius, 0, 0,0,0,0)
         {
 
         }
@@ -46,7 +46,7 @@ namespace Atom.Enemies.Enemy
            
 
             float basePoint = 0;
-            basePoint = EnemyDefault.Radious * 2;
+            basePoint = EnemyDefault.Radius * 2;
 
             if (layout == 1)
                 return basePoint * SizeStep1;

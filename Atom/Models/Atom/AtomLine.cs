@@ -56,7 +56,7 @@ namespace Atom.Models.Atom
                     pos3.X = pos.X;
                     pos3.Y = pos.Y - h / 2f + (h / (float)l * (float)(num + 1) - h / (float)l / 2f);
                     this.InfoTexE[num] = new InfoTexture(null, texDynamic, null, h / (float)l, 20f, new Vector2?(pos3));
-                    this.InfoTexE[num].InizializeGradoRealeDiRotazione(90f);
+                    this.InfoTexE[num].InitializeGradoRealeDiRotazione(90f);
                 }
             }
         }
@@ -68,7 +68,7 @@ namespace Atom.Models.Atom
         }
         public bool IsStartingElectric()
         {
-            if (this.Electric != null && this.Electric.IsActived())
+            if (this.Electric != null && this.Electric.IsActive())
             {
                 return true;
             }
@@ -115,7 +115,7 @@ namespace Atom.Models.Atom
             {
                 this.colorToTransparent.ReActive();
             }
-            if (this.colorToTransparent.IsActived.Value)
+            if (this.colorToTransparent.IsActive.Value)
             {
                 this.colorToTransparent.Update(gameTime);
             }
@@ -123,7 +123,7 @@ namespace Atom.Models.Atom
             {
                 this.colorToWhite.ReActive();
             }
-            if (this.colorToWhite.IsActived.Value)
+            if (this.colorToWhite.IsActive.Value)
             {
                 this.colorToWhite.Update(gameTime);
             }
@@ -132,14 +132,14 @@ namespace Atom.Models.Atom
 
         public void DrawLineNormal(GameTime gameTime)
         {
-            if (this.colorToTransparent.IsActived.Value)
+            if (this.colorToTransparent.IsActive.Value)
             {
                 this.InfoTex.Color.R = (byte)this.colorToTransparent.CurrentFinalValue.X;
                 this.InfoTex.Color.G = (byte)this.colorToTransparent.CurrentFinalValue.Y;
                 this.InfoTex.Color.B = (byte)this.colorToTransparent.CurrentFinalValue.Z;
                 this.InfoTex.Color.A = (byte)this.colorToTransparent.CurrentFinalValue.W;
             }
-            else if (this.colorToWhite.IsActived.Value)
+            else if (this.colorToWhite.IsActive.Value)
             {
                 this.InfoTex.Color.R = (byte)this.colorToWhite.CurrentFinalValue.X;
                 this.InfoTex.Color.G = (byte)this.colorToWhite.CurrentFinalValue.Y;

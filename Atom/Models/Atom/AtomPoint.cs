@@ -40,7 +40,7 @@ namespace Atom.Models.Atom
         public AtomPoint(Vector2 pos):base(pos, 1, 1, DoRespawn: true)
         {
             this.InfoTex = new InfoTexture(string.Empty, Utility.CreateCircle((int)32), tPosition: pos,
-                                        scale: this.Radious * 2);
+                                        scale: this.Radius * 2);
 
             
         }

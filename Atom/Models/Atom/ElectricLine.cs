@@ -62,7 +62,7 @@ namespace Atom.Models.Atom
                     posSeg.Y = pos.Y - h / 2f + (h / num * (i + 1) - h / num / 2f);
 
                     InfoTexE[i] = new InfoTexture(null, texDynamic, null, h / num, w * MoltiplicatoreHeightForEffect, posSeg);
-                    InfoTexE[i].InizializeGradoRealeDiRotazione(90);
+                    InfoTexE[i].InitializeGradoRealeDiRotazione(90);
                 }
                 #endregion
             }
@@ -72,7 +72,7 @@ namespace Atom.Models.Atom
 
         public bool IsStartingElectric()
         {
-            if (Electric != null && Electric.IsActived())
+            if (Electric != null && Electric.IsActive())
                 return true;
             return false;
         }

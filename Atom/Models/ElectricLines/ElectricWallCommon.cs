@@ -28,7 +28,7 @@ namespace Atom.Models.ElectricLines
 
         float widthLine;
         float heightLine;
-        float defaultLenghtEffect = 40;
+        float defaultLengthEffect = 40;
         int MoltiplicatoreHeightForEffect = 10;
 
         #region Electric
@@ -96,7 +96,7 @@ namespace Atom.Models.ElectricLines
                 widthLine = AreaGame.GetPlayableWidth();
                 heightLine = 1;
 
-                howManyEffect = (int)widthLine / (int)defaultLenghtEffect;
+                howManyEffect = (int)widthLine / (int)defaultLengthEffect;
             }
             else
             {
@@ -131,7 +131,7 @@ namespace Atom.Models.ElectricLines
                 widthLine = 1;
                 heightLine = AreaGame.GetPlayableHeight();
 
-                howManyEffect = (int)heightLine / (int)defaultLenghtEffect;
+                howManyEffect = (int)heightLine / (int)defaultLengthEffect;
             }
             #endregion
 
@@ -153,7 +153,7 @@ namespace Atom.Models.ElectricLines
                     posEffect.Y = this.startPoint.Y - this.heightLine / 2 + ((this.heightLine / howManyEffect) * (x + 1) - (this.heightLine / howManyEffect) / 2);
 
                     InfoTexE[x] = new InfoTexture(null, texDynamic, null, this.heightLine / howManyEffect, this.widthLine * this.MoltiplicatoreHeightForEffect, posEffect);
-                    InfoTexE[x].InizializeGradoRealeDiRotazione(90);
+                    InfoTexE[x].InitializeGradoRealeDiRotazione(90);
                 }
 
             }
@@ -174,7 +174,7 @@ namespace Atom.Models.ElectricLines
         /// </summary>
         public bool IsStartingElectric()
         {
-            if (Electric != null && Electric.IsActived())
+            if (Electric != null && Electric.IsActive())
             {
                 return true;
             }

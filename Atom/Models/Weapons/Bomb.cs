@@ -10,14 +10,14 @@ namespace Atom.Models.Weapons
     {
         Vector2 Position;
         int Millisecond;
-        float RadiousBomb;
+        float RadiusBomb;
         InfoTexture itexBomb;
 
         #region Timer
         QuareMex.Common.Timer Timer;
         #endregion
 
-        float realRadious;
+        float realRadius;
 
         public Bomb(TypeBomb typeBomb, Vector2 position)
         {
@@ -29,12 +29,12 @@ namespace Atom.Models.Weapons
             if (typeBomb == TypeBomb.Normal)
             {
                 Millisecond = 600;
-                RadiousBomb = 90;
+                RadiusBomb = 90;
             }
             else if (typeBomb == TypeBomb.Small)
             {
                 Millisecond = 500;
-                RadiousBomb = 60;
+                RadiusBomb = 60;
             }
 
             Timer = new QuareMex.Common.Timer(0, 0, Millisecond);
@@ -52,7 +52,7 @@ namespace Atom.Models.Weapons
             if (this.IsDisposed)
                 return false;
 
-            if (Vector2.Distance(Position, positionEnemy) <= realRadious / 2)
+            if (Vector2.Distance(Position, positionEnemy) <= realRadius / 2)
             {
                 return true;
             }
@@ -73,7 +73,7 @@ namespace Atom.Models.Weapons
                 return;                
             }
 
-            realRadious = Timer.GetUnity() * RadiousBomb * 2;
+            realRadius = Timer.GetUnity() * RadiusBomb * 2;
 
             base.Update(gameTime);
         }
@@ -86,8 +86,8 @@ namespace Atom.Models.Weapons
             Color colr = itexBomb.Color;
             colr *= Timer.GetUnityReverse();
 
-            itexBomb.Draw(gameTime, Position, colr, 0, realRadious, realRadious, 0);
-            itexBomb.Draw(gameTime, Position, colr, 0, realRadious - 5, realRadious - 5, 0);
+            itexBomb.Draw(gameTime, Position, colr, 0, realRadius, realRadius, 0);
+            itexBomb.Draw(gameTime, Position, colr, 0, realRadius - 5, realRadius - 5, 0);
         }
 
         public void Dispose()

@@ -71,8 +71,8 @@ namespace Atom.Models.Weapons
         /// <param name="radious">raggio del proiettile</param>
         /// <param name="direction">direzione del proiettile</param>
         /// <param name="power">Aumento di danno da eseguire sul target</param>
-        public Bullet(Player player, Vector2 pos, float radious, Vector2 direction, float power)
-            : base(pos, radious)
+        public Bullet(Player player, Vector2 pos, float radius, Vector2 direction, float power)
+            : base(pos, radius)
         {
             Player = player;
 

@@ -18,19 +18,19 @@ namespace QuareMex.Input.MultiTouch
         private Vector2 _stickleft = Vector2.Zero;
         private Vector2 _stickright = Vector2.Zero;
 
-        protected Single RadiousWorldStickL;
-        protected Single RadiousScreenStickL;
-        protected Single RadiousWorldStickR;
-        protected Single RadiousScreenStickR;
+        protected Single RadiusWorldStickL;
+        protected Single RadiusScreenStickL;
+        protected Single RadiusWorldStickR;
+        protected Single RadiusScreenStickR;
 
-        public TouchGamePad(TypeTouchPad type, float radiousWorldStickLeft, float radiousWorldStickRight, float radiousWorldButton)
+        public TouchGamePad(TypeTouchPad type, float radiusWorldStickLeft, float radiusWorldStickRight, float radiusWorldButton)
         {
             this.Type = type;
             this.tHelper = new TouchHelperBase(false, true);
-            this.RadiousWorldStickL = radiousWorldStickLeft;
-            this.RadiousScreenStickL = Utility.ToScreenMeasure(this.RadiousWorldStickL);
-            this.RadiousWorldStickR = radiousWorldStickRight;
-            this.RadiousScreenStickR = Utility.ToScreenMeasure(this.RadiousWorldStickR);
+            this.RadiusWorldStickL = radiusWorldStickLeft;
+            this.RadiusScreenStickL = Utility.ToScreenMeasure(this.RadiusWorldStickL);
+            this.RadiusWorldStickR = radiusWorldStickRight;
+            this.RadiusScreenStickR = Utility.ToScreenMeasure(this.RadiusWorldStickR);
 
             this.widthScreen = Utility.GetWidthScreen();
             this.halfWidthScreen = this.widthScreen / 2;
@@ -95,30 +95,30 @@ namespace QuareMex.Input.MultiTouch
 
                 if (this._stickleft != Vector2.Zero)
                 {
-                    if (this._stickleft.X > this.RadiousScreenStickL)
+                    if (this._stickleft.X > this.RadiusScreenStickL)
                     {
                         this._stickleft.X = 1;
                     }
-                    else if (this._stickleft.X < -1 * this.RadiousScreenStickL)
+                    else if (this._stickleft.X < -1 * this.RadiusScreenStickL)
                     {
                         this._stickleft.X = -1;
                     }
                     else
                     {
-                        this._stickleft.X = this._stickleft.X / this.RadiousScreenStickL;
+                        this._stickleft.X = this._stickleft.X / this.RadiusScreenStickL;
                     }
 
-                    if (this._stickleft.Y > this.RadiousScreenStickL)
+                    if (this._stickleft.Y > this.RadiusScreenStickL)
                     {
                         this._stickleft.Y = 1;
                     }
-                    else if (this._stickleft.Y < -1 * this.RadiousScreenStickL)
+                    else if (this._stickleft.Y < -1 * this.RadiusScreenStickL)
                     {
                         this._stickleft.Y = -1;
                     }
                     else
                     {
-                        this._stickleft.Y = this._stickleft.Y / this.RadiousScreenStickL;
+                        this._stickleft.Y = this._stickleft.Y / this.RadiusScreenStickL;
                     }
 
                     this.StickLeftDegree = World2DExtend.VectorToAngleDegrees(this._stickleft) + 90;
@@ -126,30 +126,30 @@ namespace QuareMex.Input.MultiTouch
                 }
                 if (this._stickright != Vector2.Zero)
                 {
-                    if (this._stickright.X > this.RadiousScreenStickR)
+                    if (this._stickright.X > this.RadiusScreenStickR)
                     {
                         this._stickright.X = 1;
                     }
-                    else if (this._stickright.X < -1 * this.RadiousScreenStickR)
+                    else if (this._stickright.X < -1 * this.RadiusScreenStickR)
                     {
                         this._stickright.X = -1;
                     }
                     else
                     {
-                        this._stickright.X = this._stickright.X / this.RadiousScreenStickR;
+                        this._stickright.X = this._stickright.X / this.RadiusScreenStickR;
                     }
 
-                    if (this._stickright.Y > this.RadiousScreenStickR)
+                    if (this._stickright.Y > this.RadiusScreenStickR)
                     {
                         this._stickright.Y = 1;
                     }
-                    else if (this._stickright.Y < -1 * this.RadiousScreenStickR)
+                    else if (this._stickright.Y < -1 * this.RadiusScreenStickR)
                     {
                         this._stickright.Y = -1;
                     }
                     else
                     {
-                        this._stickright.Y = this._stickright.Y / this.RadiousScreenStickR;
+                        this._stickright.Y = this._stickright.Y / this.RadiusScreenStickR;
                     }
                     this.StickRightDegree = World2DExtend.VectorToAngleDegrees(this._stickright) + 90;
                     this._stickright.X = this._stickright.X * -1;

@@ -113,12 +113,12 @@ namespace QuareMex.Particles.Base
         /// </summary>
         /// <param name="game">Gioco di appartenenza.</param>
         /// <param name="howManyEffects">Numeri di effetti.</param>
-        protected ParticleSystem(Game game, int howManyEffects, bool inizialize)
+        protected ParticleSystem(Game game, int howManyEffects, bool initialize)
         {
             this.howManyEffects = howManyEffects;
-            if (inizialize) InizializeAll();
+            if (initialize) InitializeAll();
         }
-        protected void InizializeAll()
+        protected void InitializeAll()
         {
             // Initialize must be called while graphics resources are still
             // available.

@@ -33,9 +33,9 @@ namespace QuareMex.PixelShader.Base
                 Effect = GameManager2D.Instance.Content.Load<Effect>(path);
         }
 
-        public virtual bool IsActived()
+        public virtual bool IsActive()
         {
-            return ListCCycle.Exists(c => c.IsActived);
+            return ListCCycle.Exists(c => c.IsActive);
         }
 
         public virtual bool Update(GameTime gameTime)
@@ -45,7 +45,7 @@ namespace QuareMex.PixelShader.Base
 
         public Effect GetEffect()
         {
-            if (IsActived())
+            if (IsActive())
             {
                 return Effect;
             }

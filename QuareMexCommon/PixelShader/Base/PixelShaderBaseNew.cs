@@ -43,9 +43,9 @@ namespace QuareMex.PixelShader.Base
             return ListCustomCycle[1];
         }
 
-        public bool IsActived()
+        public bool IsActive()
         {
-            return ListCustomCycle.Exists(c => c.IsActived.Value);
+            return ListCustomCycle.Exists(c => c.IsActive.Value);
         }
 
         public void DisableCycles()
@@ -101,7 +101,7 @@ namespace QuareMex.PixelShader.Base
             T item = new T();
             if (typePixelShaderBase == TypePixelShaderBase.ListInstanceEffect)
                 item.Effect = Effect.Clone();
-            InizializeItemEffect(ListInstance.Count, item);
+            InitializeItemEffect(ListInstance.Count, item);
             ListInstance.Add(item);
             return item;
         }
@@ -111,7 +111,7 @@ namespace QuareMex.PixelShader.Base
         /// </summary>
         protected T GetFreeInstance()
         {
-            T item = ListInstance.Find(i => !i.IsActived());
+            T item = ListInstance.Find(i => !i.IsActive());
             if (item == null && ListInstance.Count < maxInstances)
                 item = AddInstance();
             return item;
@@ -134,12 +134,12 @@ namespace QuareMex.PixelShader.Base
 
         public Effect GetEffect()
         {
-            return IsActived() ? Effect : null;
+            return IsActive() ? Effect : null;
         }
 
-        public virtual bool IsActived()
+        public virtual bool IsActive()
         {
-            return ListInstance.Exists(i => i.IsActived());
+            return ListInstance.Exists(i => i.IsActive());
         }
 
         public virtual void Disable()
@@ -157,10 +157,10 @@ namespace QuareMex.PixelShader.Base
             for (int i = 0; i < ListInstance.Count; i++)
             {
                 T item = ListInstance[i];
-                bool actived = item.IsActived();
+                bool active = item.IsActive();
                 for (int c = 0; c < item.ListCustomCycle.Count; c++)
                     changed |= item.ListCustomCycle[c].Update(gameTime);
-                if (actived)
+                if (active)
                 {
                     UpdateSub(gameTime, i, item);
                     item.MakeFirstUpdate = true;
@@ -169,7 +169,7 @@ namespace QuareMex.PixelShader.Base
             return changed;
         }
 
-        protected virtual void InizializeItemEffect(int index, T item)
+        protected virtual void InitializeItemEffect(int index, T item)
         {
             item.ListCustomCycle.Add(new CustomCycleNew());
             item.ListCustomCycle.Add(new CustomCycleNew());

@@ -4,7 +4,7 @@ namespace QuareMex.PixelShader.Effects
 {
     public class Distorsione2 : PixelShaderBaseNew<InstanceBase>
     {
-        protected override void InizializeEffect()
+        protected override void InitializeEffect()
         {
         }
     }

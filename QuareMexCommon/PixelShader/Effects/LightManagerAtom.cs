@@ -10,12 +10,12 @@ namespace QuareMex.PixelShader.Effects
     /// </summary>
     public class LightManagerAtom : LightNewManager
     {
-        public LightNew ActiveLightPoint(parametersForCustomCycleNew color, parametersForCustomCycleNew radious, parametersForCustomCycleNew attenuation, parametersForCustomCycleNew scala)
+        public LightNew ActiveLightPoint(parametersForCustomCycleNew color, parametersForCustomCycleNew radius, parametersForCustomCycleNew attenuation, parametersForCustomCycleNew scala)
         {
-            return ActiveLightPoint(Vector2.Zero, color, radious, attenuation, scala, 0, 0);
+            return ActiveLightPoint(Vector2.Zero, color, radius, attenuation, scala, 0, 0);
         }
 
-        public LightNew ActiveLightPoint(Vector2 position, parametersForCustomCycleNew color, parametersForCustomCycleNew radious, parametersForCustomCycleNew attenuation, parametersForCustomCycleNew scala, int radiosity, int intensity)
+        public LightNew ActiveLightPoint(Vector2 position, parametersForCustomCycleNew color, parametersForCustomCycleNew radius, parametersForCustomCycleNew attenuation, parametersForCustomCycleNew scala, int radiosity, int intensity)
         {
             LightNew light = GetFreeInstance();
             if (light == null)
@@ -27,7 +27,7 @@ namespace QuareMex.PixelShader.Effects
             light.Radiosity.Value = radiosity;
             light.Intensity.Value = intensity;
             light.ListCustomCycle[0].Active(color);
-            light.ListCustomCycle[1].Active(radious);
+            light.ListCustomCycle[1].Active(radius);
             light.ListCustomCycle[2].Active(attenuation);
             light.ListCustomCycle[3].Active(scala);
             return light;
@@ -38,7 +38,7 @@ namespace QuareMex.PixelShader.Effects
             Disable();
         }
 
-        protected override void InizializeItemEffect(int index, LightNew item)
+        protected override void InitializeItemEffect(int index, LightNew item)
         {
             for (int i = 0; i < 4; i++)
                 item.ListCustomCycle.Add(new CustomCycleNew());
@@ -46,7 +46,7 @@ namespace QuareMex.PixelShader.Effects
 
         protected override void UpdateSub(GameTime gameTime, int index, LightNew item)
         {
-            item.Radious.Value = World2DExtend.GetMeasureFromWorldToPixelShader(item.ListCustomCycle[1].CurrentFinalValue.X);
+            item.Radius.Value = World2DExtend.GetMeasureFromWorldToPixelShader(item.ListCustomCycle[1].CurrentFinalValue.X);
             base.UpdateSub(gameTime, index, item);
             var luce = this.Effect.Parameters["luce"].Elements[index].StructureMembers;
             luce["Attenuation"].SetValue(item.ListCustomCycle[2].CurrentFinalValue.X);

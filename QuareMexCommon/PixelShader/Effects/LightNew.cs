@@ -17,7 +17,7 @@ namespace QuareMex.PixelShader.Effects
        
         internal ValueChanged<float> Intensity, Radiosity;
 
-        internal ValueChanged<float> Radious;
+        internal ValueChanged<float> Radius;
 
         internal ValueChanged<TypeLightNew> Tipo;
 
@@ -60,11 +60,11 @@ namespace QuareMex.PixelShader.Effects
             }
         }
 
-        public void RefreshLine(int index, Vector2 start, float lenght)
+        public void RefreshLine(int index, Vector2 start, float length)
         {
             if (poly != null)
             {
-                poly.RefreshLineConvertForPixelShader(index, start, lenght);
+                poly.RefreshLineConvertForPixelShader(index, start, length);
             }
         }
 

@@ -46,7 +46,7 @@ namespace QuareMex.PixelShader.Effects
         }
         public Boolean ActiveAmbientLight(Vector4 startValue, Vector4 finalValue, Int32 stepMillisecond, Int32 millisecond, Int32 stepMillisecondReverse)
         {
-            if (this.AmbientColor.IsActived.Value)
+            if (this.AmbientColor.IsActive.Value)
             {
                 return false;
             }
@@ -54,42 +54,42 @@ namespace QuareMex.PixelShader.Effects
             return true;
         }
 
-        public LightNew ActiveLightPointFix(Boolean active, Vector4 color, Single radious)
+        public LightNew ActiveLightPointFix(Boolean active, Vector4 color, Single radius)
         {
-            return this.ActiveLightGeneric(active, TypeLightNew.PointLight, 0, 0, 0, color, new Vector4(), radious, new Vector2(), new Vector2(), 0, 0, new Vector2());
+            return this.ActiveLightGeneric(active, TypeLightNew.PointLight, 0, 0, 0, color, new Vector4(), radius, new Vector2(), new Vector2(), 0, 0, new Vector2());
         }
-        public LightNew ActiveLightPoint(Boolean active, Int32 stepMillisecond, Int32 millisecond, Int32 stepMillisecondReverse, Vector4 startColor, Vector4 finalColor, Single radious)
+        public LightNew ActiveLightPoint(Boolean active, Int32 stepMillisecond, Int32 millisecond, Int32 stepMillisecondReverse, Vector4 startColor, Vector4 finalColor, Single radius)
         {
-            return this.ActiveLightGeneric(active, TypeLightNew.PointLight, stepMillisecond, millisecond, stepMillisecondReverse, startColor,finalColor, radious, new Vector2(), new Vector2(), 0, 0, new Vector2());
+            return this.ActiveLightGeneric(active, TypeLightNew.PointLight, stepMillisecond, millisecond, stepMillisecondReverse, startColor,finalColor, radius, new Vector2(), new Vector2(), 0, 0, new Vector2());
         }
-        public LightNew ActiveLightConoFix(Boolean active, Vector4 color, Single radious, Vector2 start, Vector2 end, float lenght, float degrees, Vector2 origin)
+        public LightNew ActiveLightConoFix(Boolean active, Vector4 color, Single radius, Vector2 start, Vector2 end, float length, float degrees, Vector2 origin)
         {
-            return this.ActiveLightGeneric(active, TypeLightNew.DirectionalPoint, 0, 0, 0, color,new Vector4(), radious, start, end, lenght, degrees, origin);
+            return this.ActiveLightGeneric(active, TypeLightNew.DirectionalPoint, 0, 0, 0, color,new Vector4(), radius, start, end, length, degrees, origin);
         }
-        public LightNew ActiveLightCono(Boolean active, Int32 stepMillisecond, Int32 millisecond, Int32 stepMillisecondReverse, Vector4 startColor, Vector4 finalColor, Single radious, Vector2 start, Vector2 end, float lenght, float degrees, Vector2 origin)
+        public LightNew ActiveLightCono(Boolean active, Int32 stepMillisecond, Int32 millisecond, Int32 stepMillisecondReverse, Vector4 startColor, Vector4 finalColor, Single radius, Vector2 start, Vector2 end, float length, float degrees, Vector2 origin)
         {
-            return this.ActiveLightGeneric(active, TypeLightNew.DirectionalPoint, stepMillisecond, millisecond, stepMillisecondReverse, startColor, finalColor, radious, start, end, lenght, degrees, origin);
+            return this.ActiveLightGeneric(active, TypeLightNew.DirectionalPoint, stepMillisecond, millisecond, stepMillisecondReverse, startColor, finalColor, radius, start, end, length, degrees, origin);
         }
-        private LightNew ActiveLightGeneric(Boolean active, TypeLightNew typeLight, Int32 stepMillisecond, Int32 millisecond, Int32 stepMillisecondReverse, Vector4 startColor, Vector4 finalColor, Single radious, Vector2 start, Vector2 end, float lenght, float degrees,Vector2 origin)
+        private LightNew ActiveLightGeneric(Boolean active, TypeLightNew typeLight, Int32 stepMillisecond, Int32 millisecond, Int32 stepMillisecondReverse, Vector4 startColor, Vector4 finalColor, Single radius, Vector2 start, Vector2 end, float length, float degrees,Vector2 origin)
         {
             var newLight = this.GetFreeInstance();
             if (newLight != null)
             {
                 newLight.Reset();
-                newLight.Radious.Value = World2DExtend.GetMeasureFromWorldToPixelShader(radious);
+                newLight.Radius.Value = World2DExtend.GetMeasureFromWorldToPixelShader(radius);
 
                 if (typeLight == TypeLightNew.DirectionalPoint)
                 {
                     newLight.Tipo.Value = TypeLightNew.DirectionalPoint;
                     newLight.Cono.Value = true;
                     newLight.poly = new Polygon();
-                    if (lenght == 0)
+                    if (length == 0)
                     {
                         newLight.poly.AddLineConvertForPixelShader(start, end);
                     }
                     else
                     {
-                        newLight.poly.AddLineConvertForPixelShader(start, lenght);
+                        newLight.poly.AddLineConvertForPixelShader(start, length);
                         newLight.poly.RotationZ = degrees;
                     }
                     newLight.poly.Origin = World2DExtend.GetPositionFromWorldToPixelShader(origin);
@@ -112,13 +112,13 @@ namespace QuareMex.PixelShader.Effects
 
         #region OVERRIDE
 
-        public override bool IsActived()
+        public override bool IsActive()
         {
-            if (this.AmbientColor.IsActived.Value)
+            if (this.AmbientColor.IsActive.Value)
             {
                 return true;
             }
-            return base.IsActived();
+            return base.IsActive();
         }
         public override void Disable()
         {
@@ -128,7 +128,7 @@ namespace QuareMex.PixelShader.Effects
             base.Disable();
         }
 
-        protected override void InizializeItemEffect(Int32 index, LightNew item)
+        protected override void InitializeItemEffect(Int32 index, LightNew item)
         {
             item.ListCustomCycle.Add(new CustomCycleNew());
         }
@@ -152,9 +152,9 @@ namespace QuareMex.PixelShader.Effects
         }
         protected override void UpdateSub(GameTime gameTime, Int32 index, LightNew item)
         {
-            if (item.GetFirst().IsActived.Changed)
+            if (item.GetFirst().IsActive.Changed)
             {
-                this.Effect.Parameters["luce"].Elements[index].StructureMembers["attivo"].SetValue(item.GetFirst().IsActived.Value? 1 : 0);
+                this.Effect.Parameters["luce"].Elements[index].StructureMembers["attivo"].SetValue(item.GetFirst().IsActive.Value? 1 : 0);
                 this.Effect.Parameters["luce"].Elements[index].StructureMembers["AspectRatio"].SetValue(VRatio.Y);
             }
             if (item.Tipo.Changed)
@@ -191,10 +191,10 @@ namespace QuareMex.PixelShader.Effects
                 }
 
             }
-            if (item.Radious.Changed)
+            if (item.Radius.Changed)
             {
                 this.Effect.Parameters["luce"].Elements[index].StructureMembers["Radius"]
-                    .SetValue(item.Radious.Value);
+                    .SetValue(item.Radius.Value);
             }
 
             this.Effect.Parameters["luce"].Elements[index].StructureMembers["Center"].SetValue(item.Position.Value.GetPositionFromWorldToPixelShader());

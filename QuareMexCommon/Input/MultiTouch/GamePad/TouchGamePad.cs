@@ -12,10 +12,10 @@ namespace QuareMex.Input.MultiTouch.GamePad
         int widthScreen;
         int halfWidthScreen;
         TouchHelperBase tHelper;
-        protected float RadiousWorldStickL;
-        protected float RadiousScreenStickL;
-        protected float RadiousWorldStickR;
-        protected float RadiousScreenStickR;
+        protected float RadiusWorldStickL;
+        protected float RadiusScreenStickL;
+        protected float RadiusWorldStickR;
+        protected float RadiusScreenStickR;
         TouchLocation[] touch;
         public float StickLeftDegree;
         public float StickRightDegree;
@@ -28,10 +28,10 @@ namespace QuareMex.Input.MultiTouch.GamePad
     public class TouchGamePadCustom : TouchGamePad
     {
         #region Membri
-        float RadiousWorldStickDrawL;
-        float RadiousWorldStickDrawSphereL;
-        float RadiousWorldStickDrawR;
-        float RadiousWorldStickDrawSphereR;
+        float RadiusWorldStickDrawL;
+        float RadiusWorldStickDrawSphereL;
+        float RadiusWorldStickDrawR;
+        float RadiusWorldStickDrawSphereR;
         InfoTexture itBorderStickL;
         InfoTexture itBorderStickR;
         InfoTexture itStickL;
