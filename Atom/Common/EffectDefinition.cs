@@ -30,13 +30,13 @@ namespace Atom.Common
         {
             var color = GetColor();
 
-            float speedMaxEmit = 50f;
+            float maxRadius = 50f;
 
             LightManagerAtom lights = GameManager2D.Instance.PixelShaderManager.LightsForAtom;
 
             lights.ActiveLightPoint(position,
                 new parametersForCustomCycleNew(true, BehaviorCustomCycle.NormalCycle, color.Item1, color.Item1, null, 0, 300, 600),
-                new parametersForCustomCycleNew(true, BehaviorCustomCycle.NormalCycle, 0f, speedMaxEmit, 300, 600),
+                new parametersForCustomCycleNew(true, BehaviorCustomCycle.NormalCycle, 0f, maxRadius, 300, 600),
                 new parametersForCustomCycleNew(1f),
                 new parametersForCustomCycleNew(.5f), 2 ,1);
 
@@ -51,13 +51,13 @@ namespace Atom.Common
         {
             var color = GetColor();
 
-            float speedMaxEmit = 30f;
+            float maxRadius = 30f;
 
             LightManagerAtom lights = GameManager2D.Instance.PixelShaderManager.LightsForAtom;
 
             lights.ActiveLightPoint(enemy.GetPosition(),
                 new parametersForCustomCycleNew(true, BehaviorCustomCycle.NormalCycle, color.Item1, color.Item1, null, 0, 300, 600),
-                new parametersForCustomCycleNew(true, BehaviorCustomCycle.NormalCycle, 0f, speedMaxEmit, 300, 600),
+                new parametersForCustomCycleNew(true, BehaviorCustomCycle.NormalCycle, 0f, maxRadius, 300, 600),
                 new parametersForCustomCycleNew(1f),
                 new parametersForCustomCycleNew(1f), 2, 1);
 

@@ -93,19 +93,19 @@ namespace Atom.Components.ComponentGame
             Bordi = new InfoTexture[8];
 
             String borderlinetex = "tex\\Grid\\borderLine";
-            float ss = 0.5f;
+            float thickness = 0.5f;
             float addRectEx = 0.5f;
             float add = 1.5f;
 
-            Bordi[0] = new InfoTexture(borderlinetex, null, null, AreaGame.GetPlayableWidth() + addRectEx, ss, AreaGame.TopPlayable);//top
-            Bordi[1] = new InfoTexture(borderlinetex, null, null, ss, AreaGame.GetPlayableHeight(), AreaGame.RightPlayable);//Right
-            Bordi[2] = new InfoTexture(borderlinetex, null, null, AreaGame.GetPlayableWidth() + addRectEx, ss, AreaGame.BottomPlayable);//Down
-            Bordi[3] = new InfoTexture(borderlinetex, null, null, ss, AreaGame.GetPlayableHeight(), AreaGame.LeftPlayable);//Left
+            Bordi[0] = new InfoTexture(borderlinetex, null, null, AreaGame.GetPlayableWidth() + addRectEx, thickness, AreaGame.TopPlayable);//top
+            Bordi[1] = new InfoTexture(borderlinetex, null, null, thickness, AreaGame.GetPlayableHeight(), AreaGame.RightPlayable);//Right
+            Bordi[2] = new InfoTexture(borderlinetex, null, null, AreaGame.GetPlayableWidth() + addRectEx, thickness, AreaGame.BottomPlayable);//Down
+            Bordi[3] = new InfoTexture(borderlinetex, null, null, thickness, AreaGame.GetPlayableHeight(), AreaGame.LeftPlayable);//Left
 
-            Bordi[4] = new InfoTexture(borderlinetex, null, null, AreaGame.GetPlayableWidth() + add * 2 + addRectEx, ss, new Vector2(0, AreaGame.TopPlayable.Y + add));//top
-            Bordi[5] = new InfoTexture(borderlinetex, null, null, ss, AreaGame.GetPlayableHeight() + add * 2, new Vector2(AreaGame.RightPlayable.X + add, 0));//Right
-            Bordi[6] = new InfoTexture(borderlinetex, null, null, AreaGame.GetPlayableWidth() + add * 2 + addRectEx, ss, new Vector2(0, AreaGame.BottomPlayable.Y - add));//Down
-            Bordi[7] = new InfoTexture(borderlinetex, null, null, ss, AreaGame.GetPlayableHeight() + add * 2 , new Vector2(AreaGame.LeftPlayable.X - add, 0));//Left
+            Bordi[4] = new InfoTexture(borderlinetex, null, null, AreaGame.GetPlayableWidth() + add * 2 + addRectEx, thickness, new Vector2(0, AreaGame.TopPlayable.Y + add));//top
+            Bordi[5] = new InfoTexture(borderlinetex, null, null, thickness, AreaGame.GetPlayableHeight() + add * 2, new Vector2(AreaGame.RightPlayable.X + add, 0));//Right
+            Bordi[6] = new InfoTexture(borderlinetex, null, null, AreaGame.GetPlayableWidth() + add * 2 + addRectEx, thickness, new Vector2(0, AreaGame.BottomPlayable.Y - add));//Down
+            Bordi[7] = new InfoTexture(borderlinetex, null, null, thickness, AreaGame.GetPlayableHeight() + add * 2 , new Vector2(AreaGame.LeftPlayable.X - add, 0));//Left
 
 
             base.LoadContent();

@@ -27,28 +27,28 @@ namespace Atom.Enemies.Enemy
         {
             Type = type;
             Vector2 pos;
-            float speed1 = 2.5f;
-            float speed2 = 2f;
-            ColorAtom c1 = ColorAtom.None;
-            ColorAtom c2 = ColorAtom.Orange;
+            float radiusCore = 2.5f;
+            float radiusRing = 2f;
+            ColorAtom colorCore = ColorAtom.None;
+            ColorAtom colorRing = ColorAtom.Orange;
             float distance = 5;
 
             switch (Type)
             {
-                case TypeCircle.Normal: c2 = ColorAtom.Orange; break;
-                case TypeCircle.Mom: Speed = 0f; c2 = ColorAtom.DarkBlue; Timer = new Timer(0, 0, 1000); break;
-                case TypeCircle.Explosive: Speed = 0f; c2 = ColorAtom.DarkRed; Timer = new Timer(0, 10, 0); break;
+                case TypeCircle.Normal: colorRing = ColorAtom.Orange; break;
+                case TypeCircle.Mom: Speed = 0f; colorRing = ColorAtom.DarkBlue; Timer = new Timer(0, 0, 1000); break;
+                case TypeCircle.Explosive: Speed = 0f; colorRing = ColorAtom.DarkRed; Timer = new Timer(0, 10, 0); break;
             }
 
             if (Type == TypeCircle.Normal)
             {
                 pos = new Vector2(0f);
-                ListAtom.Add(new EnemySingle(c1, 0f, false, pos, speed1, Speed, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
+                ListAtom.Add(new EnemySingle(colorCore, 0f, false, pos, radiusCore, Speed, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
             }   
             else
             {
                 pos = new Vector2(0f);
-                ListAtom.Add(new EnemySingle(c1, 0f, false, pos, speed1, 0f, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
+                ListAtom.Add(new EnemySingle(colorCore, 0f, false, pos, radiusCore, 0f, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
             }
 
 
@@ -58,7 +58,7 @@ namespace Atom.Enemies.Enemy
             for (int i = 0; i < numAtomOrange; i++)
             {
                 pos = World2DExtend.AngleDegreesToVector(startRotation) * distance;
-                var item = new EnemySingle(c2, 0f, false, pos, speed2, 0f, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide);
+                var item = new EnemySingle(colorRing, 0f, false, pos, radiusRing, 0f, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide);
                 item.EnemyDefault.Body.Mass = .5f;
 
                 JointFactory.CreateWeldJoint(GameManager2D.Instance.PhysicsManager.World, ListAtom[0].EnemyDefault.Body, item.EnemyDefault.Body, new Vector2(0));

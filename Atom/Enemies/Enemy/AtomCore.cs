@@ -16,32 +16,32 @@ namespace Atom.Enemies.Enemy
         public AtomCore()
             : base(0f, 1000f, 40f, 6f, 400, 500)
         {
-            float jointDistance = 1.35f;
-            float maxDistacem = 4.0f;
-            float minDistance = 4.5f;
+            float radiusContour = 1.35f;
+            float minLength = 4.0f;
+            float maxLength = 4.5f;
 
             ColorAtom colorCore = ColorAtom.DarkBlue;
             ColorAtom colorContour = ColorAtom.Blue;
 
             ListAtom.Add(new EnemySingle(colorCore, 1f, Vector2.Zero, 2.5f, Speed, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
 
-            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, jointDistance, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
-            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, jointDistance, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
-            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, jointDistance, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
-            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, jointDistance, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
-            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, jointDistance, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
-            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, jointDistance, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
-            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, jointDistance, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
-            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, jointDistance, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
-            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, jointDistance, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
-            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, jointDistance, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
-            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, jointDistance, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
+            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, radiusContour, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
+            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, radiusContour, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
+            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, radiusContour, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
+            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, radiusContour, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
+            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, radiusContour, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
+            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, radiusContour, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
+            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, radiusContour, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
+            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, radiusContour, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
+            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, radiusContour, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
+            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, radiusContour, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
+            ListAtom.Add(new EnemySingle(colorContour, 3, true, Vector2.Zero, radiusContour, 0, LimitSpeed, MoltiplicatoreForza, MillisecondTransVisible, MillisecondTransHide));
 
            for (int i = 1; i <= 11; i++)
 	        {
                 FarseerPhysics.Factories.JointFactory.CreateSliderJoint(GameManager2D.Instance.PhysicsManager.World,
                     ListAtom[0].EnemyDefault.Body, ListAtom[i].EnemyDefault.Body,
-                    Vector2.Zero, Vector2.Zero, maxDistacem, minDistance);
+                    Vector2.Zero, Vector2.Zero, minLength, maxLength);
 	        }
             
             //Associazione tra Body e UserData

@@ -282,16 +282,16 @@ namespace Atom.Enemies.Enemy
         {
             if (enemy.Color == ColorAtom.Composite)
             {
-                EnemyComposite tri = enemy as EnemyComposite;
-                if (layer == 1 && tri is AtomTriLinked)
+                EnemyComposite composite = enemy as EnemyComposite;
+                if (layer == 1 && composite is AtomTriLinked)
                 {
-                    itex_step_link.Draw(gameTime, (tri.ListAtom[0].EnemyDefault.Body.Position + tri.ListAtom[1].EnemyDefault.Body.Position) / 2f, World2DExtend.GetRotationFromDistancePoints(tri.ListAtom[0].EnemyDefault.Body.Position, tri.ListAtom[1].EnemyDefault.Body.Position));
-                    itex_step_link.Draw(gameTime, (tri.ListAtom[0].EnemyDefault.Body.Position + tri.ListAtom[2].EnemyDefault.Body.Position) / 2f, World2DExtend.GetRotationFromDistancePoints(tri.ListAtom[0].EnemyDefault.Body.Position, tri.ListAtom[2].EnemyDefault.Body.Position));
-                    itex_step_link.Draw(gameTime, (tri.ListAtom[1].EnemyDefault.Body.Position + tri.ListAtom[2].EnemyDefault.Body.Position) / 2f, World2DExtend.GetRotationFromDistancePoints(tri.ListAtom[1].EnemyDefault.Body.Position, tri.ListAtom[2].EnemyDefault.Body.Position));
+                    itex_step_link.Draw(gameTime, (composite.ListAtom[0].EnemyDefault.Body.Position + composite.ListAtom[1].EnemyDefault.Body.Position) / 2f, World2DExtend.GetRotationFromDistancePoints(composite.ListAtom[0].EnemyDefault.Body.Position, composite.ListAtom[1].EnemyDefault.Body.Position));
+                    itex_step_link.Draw(gameTime, (composite.ListAtom[0].EnemyDefault.Body.Position + composite.ListAtom[2].EnemyDefault.Body.Position) / 2f, World2DExtend.GetRotationFromDistancePoints(composite.ListAtom[0].EnemyDefault.Body.Position, composite.ListAtom[2].EnemyDefault.Body.Position));
+                    itex_step_link.Draw(gameTime, (composite.ListAtom[1].EnemyDefault.Body.Position + composite.ListAtom[2].EnemyDefault.Body.Position) / 2f, World2DExtend.GetRotationFromDistancePoints(composite.ListAtom[1].EnemyDefault.Body.Position, composite.ListAtom[2].EnemyDefault.Body.Position));
                 }
-                for (int i = 0; i < tri.ListAtom.Count; i++)
+                for (int i = 0; i < composite.ListAtom.Count; i++)
                 {
-                    DrawLayerAtom(layer, tri.ListAtom[i], gameTime);
+                    DrawLayerAtom(layer, composite.ListAtom[i], gameTime);
                 }
                 return;
             }

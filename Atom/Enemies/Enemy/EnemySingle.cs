@@ -39,7 +39,7 @@ namespace Atom.Enemies.Enemy
                 EnemyDefault.Body.Position = position;
         }
         
-        public virtual float GetSizeTexture(int layout)
+        public virtual float GetSizeTexture(int layer)
         {
             if (EnemyDefault == null)
                 return 0;
@@ -48,15 +48,15 @@ namespace Atom.Enemies.Enemy
             float basePoint = 0;
             basePoint = EnemyDefault.Radius * 2;
 
-            if (layout == 1)
+            if (layer == 1)
                 return basePoint * SizeStep1;
-            else if (layout == 2)
+            else if (layer == 2)
                 return basePoint * SizeStep2;
-            else if (layout == 3)
+            else if (layer == 3)
                 return basePoint * SizeStep3;
-            else if (layout == 4)
+            else if (layer == 4)
                 return basePoint * SizeStep4;
-            else if (layout == 5)
+            else if (layer == 5)
                 return basePoint * SizeStep5;
             return 0;
         }

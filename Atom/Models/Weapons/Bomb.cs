@@ -17,7 +17,7 @@ namespace Atom.Models.Weapons
         QuareMex.Common.Timer Timer;
         #endregion
 
-        float realRadius;
+        float realDiameter;
 
         public Bomb(TypeBomb typeBomb, Vector2 position)
         {
@@ -52,7 +52,7 @@ namespace Atom.Models.Weapons
             if (this.IsDisposed)
                 return false;
 
-            if (Vector2.Distance(Position, positionEnemy) <= realRadius / 2)
+            if (Vector2.Distance(Position, positionEnemy) <= realDiameter / 2)
             {
                 return true;
             }
@@ -73,7 +73,7 @@ namespace Atom.Models.Weapons
                 return;                
             }
 
-            realRadius = Timer.GetUnity() * RadiusBomb * 2;
+            realDiameter = Timer.GetUnity() * RadiusBomb * 2;
 
             base.Update(gameTime);
         }
@@ -83,11 +83,11 @@ namespace Atom.Models.Weapons
             if (IsDisposed)
                 return;
 
-            Color colr = itexBomb.Color;
-            colr *= Timer.GetUnityReverse();
+            Color color = itexBomb.Color;
+            color *= Timer.GetUnityReverse();
 
-            itexBomb.Draw(gameTime, Position, colr, 0, realRadius, realRadius, 0);
-            itexBomb.Draw(gameTime, Position, colr, 0, realRadius - 5, realRadius - 5, 0);
+            itexBomb.Draw(gameTime, Position, color, 0, realDiameter, realDiameter, 0);
+            itexBomb.Draw(gameTime, Position, color, 0, realDiameter - 5, realDiameter - 5, 0);
         }
 
         public void Dispose()
