@@ -112,8 +112,7 @@ namespace Atom.Common
             if (CheckModelsForceOrder<ElectricBonusCommon>(fixtureA, fixtureB,Wall))
             {
                 MyTuple<Vector2,FixedArray2< Vector2>> normal = GetNormalAndPointsContact(contact);
-                ElectricBonusCommon bonusSingle = GetModel<ElectricBonusCommon>(fixtureA, fixtureB);
-                bonusSingle.Body.ApplyForce(normal.Item1 * 20000);
+                GetModel<ElectricBonusCommon>(fixtureA, fixtureB).Body.ApplyForce(normal.Item1 * 20000);
             }
             else if (CheckModels<ElectricBonusCommon, Player>(fixtureA, fixtureB))
             {

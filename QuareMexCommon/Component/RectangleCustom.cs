@@ -36,13 +36,11 @@ namespace QuareMex.Component
         }
         public Rectangle ConvertToRectangleWithOutPos()
         {
-            var r = new Rectangle(0, 0, this.Width.ConvertToInt32(), this.Height.ConvertToInt32());
-            return r;
+            return new Rectangle(0, 0, this.Width.ConvertToInt32(), this.Height.ConvertToInt32());
         }
         public Vector2 GetCenterRectangle()
         {
-            var r = new Vector2(this.Width / 2, this.Height / 2);
-            return r;
+            return new Vector2(this.Width / 2, this.Height / 2);
         }
 	}
 }

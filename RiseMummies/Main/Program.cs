@@ -12,8 +12,7 @@ namespace RiseMummies.Main
 		static void Main(string[] args)
 		{
             //questa è la classe che ho obbligatoriamente lasciato chiamare dal progetto QuareMexCommon
-            ExceptionGameRun<Game1> eGame = new ExceptionGameRun<Game1>();
-            eGame.Run();
+            new ExceptionGameRun<Game1>().Run();
         }
 	}
 #endif

@@ -33,8 +33,7 @@ namespace Atom.Components.ComponentGame
         {
             Grid = QuareMex.ServiceManager.Mng.GetService<Grid>();
 
-            InfoPlayer infoPl = PlayerManager.Instance.GetFirstInfoPlayer();
-            player = new Player(infoPl, AreaGame);
+            player = new Player(PlayerManager.Instance.GetFirstInfoPlayer(), AreaGame);
 
             camera = new Camera2DManagerNew(AreaGame, false, new Vector2(30, 20), new Vector2(20, 25));
             enemyMng = new EnemiesManager(AreaGame, new Player[] { player });

@@ -34,13 +34,6 @@ namespace Atom.Components.ComponentMenu
             _menu = new Texture2dCompositeNew(true);
 
             float my = 0, mx = 0, m = 5;
-            my = Utility.CurrentBottomViewportWorld() + Utility.GetTitleSafeArea_MarginY_World() + m;
-            mx = Utility.CurrentLeftViewportWorld() + Utility.GetTitleSafeArea_MarginX_World() + m;
-
-            var z = Utility.ToScreenCoordinates(mx, my);
-            var v = Utility.ToScreenCoordinates(mx + 6f, my);
-            var mm = Utility.ToScreenMeasure(5f);
-
             my = Utility.CurrentUpViewportWorld() - Utility.GetTitleSafeArea_MarginY_World() - m;
             mx = Utility.CurrentLeftViewportWorld() + Utility.GetTitleSafeArea_MarginX_World() + m;
             _menu.ListFont.Add(new FontInScreen(TypeFontInX.LetterBitMap, "TEX\\MENU\\MENU_L", Color.Black, Color.Orange, Utility.ToScreenCoordinates(mx,my), "Highscores"));

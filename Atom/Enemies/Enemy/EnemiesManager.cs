@@ -108,7 +108,7 @@ namespace Atom.Enemies.Enemy
             itex_step_White = new InfoTexture("TEX\\ENEMIES\\atomStep4_white");
             itex_step_BlackHole = new InfoTexture("TEX\\ENEMIES\\blackHole");
             
-            itex_step_link = new InfoTexture("TEX\\ENEMIES\\linkAtom", (XnaGraphics.Texture2D)null, null, 5f, 1.5f, null);
+            itex_step_link = new InfoTexture("TEX\\ENEMIES\\linkAtom", null, null, 5f, 1.5f, null);
             itex_step_dead = new InfoTexture("TEX\\ENEMIES\\isDead");
 
             ListItex.Add(new MyTuple<int, ColorAtom, InfoTexture>(5, ColorAtom.Blue, new InfoTexture("TEX\\ENEMIES\\atomStep4_blue")));
@@ -534,8 +534,7 @@ namespace Atom.Enemies.Enemy
 
         void EnemiesManager_PlayerRaiseBomb(object sender, EventArgsBomb e)
         {
-            Xna.Vector2 position = (sender as Player).Body.Position;
-            ListBombs.Add(new Bomb(e.TypeBomb, position));
+            ListBombs.Add(new Bomb(e.TypeBomb, (sender as Player).Body.Position));
             ServiceManager.Mng.GetService<QuareMex.Sounds.AudioManagerBase>().PlaySound("esplosione");
         }
         #endregion

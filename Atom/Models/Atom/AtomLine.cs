@@ -35,7 +35,7 @@ namespace Atom.Models.Atom
             {
                 texDynamic = Utility.CreateRectangle(new Color(200, 200, 200, 255), 16, 16);
             }
-            this.InfoTex = new InfoTexture(null, texDynamic, null, w, h, new Vector2?(pos));
+            this.InfoTex = new InfoTexture(null, texDynamic, null, w, h, pos);
             Vector4 finalColor = new Vector4(255f, 255f, 255f, 255f);
             this.colorToWhite = new CustomCycleNew(false, new Vector4(0f, 0f, 0f, 0f), finalColor, null, 1000, 0, 0);
             this.colorToTransparent = new CustomCycleNew(false, finalColor, new Vector4(0f, 0f, 0f, 0f), null, 1000, 0, 0);
@@ -46,16 +46,16 @@ namespace Atom.Models.Atom
                 if (w > h)
                 {
                     Vector2 pos2 = default(Vector2);
-                    pos2.X = pos.X - w / 2f + (w / (float)l * (float)(num + 1) - w / (float)l / 2f);
+                    pos2.X = pos.X - w / 2f + (w / l * (num + 1) - w / l / 2f);
                     pos2.Y = pos.Y;
-                    this.InfoTexE[num] = new InfoTexture(null, texDynamic, null, w / (float)l, 20f, new Vector2?(pos2));
+                    this.InfoTexE[num] = new InfoTexture(null, texDynamic, null, w / l, 20f, pos2);
                 }
                 else
                 {
                     Vector2 pos3 = default(Vector2);
                     pos3.X = pos.X;
-                    pos3.Y = pos.Y - h / 2f + (h / (float)l * (float)(num + 1) - h / (float)l / 2f);
-                    this.InfoTexE[num] = new InfoTexture(null, texDynamic, null, h / (float)l, 20f, new Vector2?(pos3));
+                    pos3.Y = pos.Y - h / 2f + (h / l * (num + 1) - h / l / 2f);
+                    this.InfoTexE[num] = new InfoTexture(null, texDynamic, null, h / l, 20f, pos3);
                     this.InfoTexE[num].InitializeGradoRealeDiRotazione(90f);
                 }
             }

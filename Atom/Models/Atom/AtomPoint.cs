@@ -39,7 +39,7 @@ namespace Atom.Models.Atom
         #region Initialized
         public AtomPoint(Vector2 pos):base(pos, 1, 1, DoRespawn: true)
         {
-            this.InfoTex = new InfoTexture(string.Empty, Utility.CreateCircle((int)32), tPosition: pos,
+            this.InfoTex = new InfoTexture(string.Empty, Utility.CreateCircle(32), tPosition: pos,
                                         scale: this.Radius * 2);
 
             
@@ -59,7 +59,7 @@ namespace Atom.Models.Atom
     [Obsolete]
     public class AtomPointBackground : InfoTexture
     {
-        public AtomPointBackground(Vector2 pos) : base(string.Empty, Utility.CreateCircle((int)32), tPosition: pos,scale:0.5f)
+        public AtomPointBackground(Vector2 pos) : base(string.Empty, Utility.CreateCircle(32), tPosition: pos,scale:0.5f)
         {
             
         }

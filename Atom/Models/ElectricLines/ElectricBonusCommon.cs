@@ -28,8 +28,7 @@ namespace Atom.Models.ElectricLines
         public ElectricBonusCommon(TypeBonus typeBonus)
             : base(new Vector2(0, 0), 20, 1)
         {
-            global::Atom.Common.PhysicsDefinition physicsDef = QuareMex.ServiceManager.Mng.GetService<global::Atom.Common.PhysicsDefinition>();
-            physicsDef.SetPhysicsProperty(Body, this);
+            QuareMex.ServiceManager.Mng.GetService<global::Atom.Common.PhysicsDefinition>().SetPhysicsProperty(Body, this);
 
             this.TypeBonus = typeBonus;
 

@@ -160,8 +160,7 @@ namespace Atom.Models.ElectricLines
 
             this.Body = FarseerPhysics.Factories.BodyFactory.CreateRectangle(GameManager2D.Instance.PhysicsManager.World, this.widthLine, this.heightLine, 1, this.startPoint);
 
-            PhysicsDefinition physicsDef = QuareMex.ServiceManager.Mng.GetService<PhysicsDefinition>();
-            physicsDef.SetPhysicsProperty(this.Body, this);
+            QuareMex.ServiceManager.Mng.GetService<PhysicsDefinition>().SetPhysicsProperty(this.Body, this);
 
             parametersForCustomCycleNew BeginCustomCycle = new parametersForCustomCycleNew(true, BehaviorCustomCycle.Wait, new Vector4(0, 0, 0, 0), new Vector4(1, 0, 1, 1), 3000, 15000, 4000);
             parametersForCustomCycleNew EndCustomCycle = new parametersForCustomCycleNew(true, BehaviorCustomCycle.Wait, 0, 0.3f, 3000, 15000, 2000);

@@ -88,8 +88,7 @@ namespace Atom.Models.Weapons
             }
             else if (numberBulletForShoot == 1)
             {
-                Bullet bullet = new Bullet(Player, positionPlayer, 1.5f, direction, 1);
-                ListBullet.Add(bullet);
+                ListBullet.Add(new Bullet(Player, positionPlayer, 1.5f, direction, 1));
                 QuareMex.ServiceManager.Mng.GetService<AudioManagerBase>().PlaySound("bullet");
                 return;
             }
@@ -124,8 +123,7 @@ namespace Atom.Models.Weapons
 
                 value += valueIncrease;
 
-                Bullet bullet = new Bullet(Player, positionPlayer, 1.5f, dir, 1);
-                ListBullet.Add(bullet);
+                ListBullet.Add(new Bullet(Player, positionPlayer, 1.5f, dir, 1));
             }
             QuareMex.ServiceManager.Mng.GetService<AudioManagerBase>().PlaySound("bullet");
         }

@@ -28,11 +28,7 @@ namespace QuareMex.PixelShader.Effects
 
         public Boolean ActiveAmbientLightInfinite(Single finalValue)
         {
-            var finalValueVector4 = new Vector4
-                                        {
-                                            X = finalValue
-                                        };
-            return this.ActiveAmbientLightInfinite(finalValueVector4);
+            return this.ActiveAmbientLightInfinite(new Vector4 { X = finalValue });
         }
         public Boolean ActiveAmbientLightInfinite(Vector4 finalValue)
         {
@@ -40,9 +36,7 @@ namespace QuareMex.PixelShader.Effects
         }
         public Boolean ActiveAmbientLight(Single startValue, Single finalValue, Int32 stepMillisecond, Int32 millisecond, Int32 stepMillisecondReverse)
         {
-            var startValueVector4 = new Vector4() { X = startValue };
-            var finalValueVector4 = new Vector4() { X = finalValue };
-            return this.ActiveAmbientLight(startValueVector4, finalValueVector4, stepMillisecond, millisecond, stepMillisecondReverse);
+            return this.ActiveAmbientLight(new Vector4() { X = startValue }, new Vector4() { X = finalValue }, stepMillisecond, millisecond, stepMillisecondReverse);
         }
         public Boolean ActiveAmbientLight(Vector4 startValue, Vector4 finalValue, Int32 stepMillisecond, Int32 millisecond, Int32 stepMillisecondReverse)
         {
