@@ -35,7 +35,7 @@ namespace QuareMex.Particles
             maxRotationSpeed = MathHelper.PiOver4;
 
             blendState = BlendState.AlphaBlend;
-            DrawOrder = 2;
+            DrawOrder = AlphaBlendDrawOrder;
         }
         #endregion
     }

@@ -41,7 +41,7 @@ namespace QuareMex.Particles
 
             blendState = BlendState.AlphaBlend;
           
-            DrawOrder = 2;
+            DrawOrder = AlphaBlendDrawOrder;
         }
     }
 }

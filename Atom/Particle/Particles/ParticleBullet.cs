@@ -34,7 +34,7 @@ namespace Atom.Particle.Particles
 
             blendState = BlendState.AlphaBlend;
 
-            DrawOrder = 2;
+            DrawOrder = AlphaBlendDrawOrder;
         }
 
 

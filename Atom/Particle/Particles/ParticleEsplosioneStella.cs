@@ -36,7 +36,7 @@ namespace Atom.Particle.Particles
 
             blendState = BlendState.AlphaBlend;
 
-            this.DrawOrder = 2;
+            this.DrawOrder = AlphaBlendDrawOrder;
         }
     }
 }
