@@ -6,7 +6,7 @@ using QuareMex.Config;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Factories;
 using System.Xml.Serialization;
-using DebugViewXNA;
+using FarseerPhysics.DebugViews;
 using QuareMex.Component;
 using QuareMex.Camera2D;
 

@@ -28,7 +28,7 @@ namespace QuareMex.Model
         { }                
 
         /// <summary>
-        /// Gli ultimi parametri sono quelli del rettangolo con gli angoli arrotondati, che nessuno chiede.
+        /// Gli ultimi parametri sono quelli del rettangolo con gli angoli arrotondati, qui ignorati.
         /// </summary>
         public ModelBaseRectangleNew(Vector2 position, float width, float height, bool isStatic, bool isEnable, float density, bool roundedCorners, float xRadius, float yRadius, float segments)
         {
